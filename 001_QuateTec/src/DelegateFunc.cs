@@ -1,0 +1,7 @@
+namespace QuateTec
+{
+	/// <summary>
+	/// Callback with no arguments and no result.
+	/// </summary>
+	public delegate void DelegateFunc();
+}

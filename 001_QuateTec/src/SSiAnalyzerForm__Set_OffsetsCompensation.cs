@@ -1,0 +1,4 @@
+namespace QuateTec
+{
+	public delegate void SSiAnalyzerForm__Set_OffsetsCompensation(bool Use_OffsetsCompensation);
+}
