@@ -17,6 +17,7 @@ namespace NanoMICStandIn
 		readonly Dictionary<int, int> written = new Dictionary<int, int>(), applied;
 		readonly HashSet<int> changed = new HashSet<int>();
 		readonly List<byte> input = new List<byte>();
+		readonly BootMonitor monitor = new BootMonitor();
 		bool power, boot;
 
 		const int FirmwareMajor = 3, FirmwareMinor = 4, HardwareRevision = 5;
@@ -77,9 +78,13 @@ namespace NanoMICStandIn
 					Console.WriteLine("{0} {1:X2} {2} -> {3}", Name, op, Hex(payload), Hex(reply));
 				output.AddRange(reply);
 			}
-			// After the boot jump the port speaks the NanoMIC boot monitor (device-protocol.md §4.3): part 2.
+			// After the boot jump the port speaks the NanoMIC's boot monitor.
 			if (boot)
+			{
+				monitor.Verbose = Verbose;
+				output.AddRange(monitor.Receive(input));
 				input.Clear();
+			}
 			return output.ToArray();
 		}
 
