@@ -405,7 +405,7 @@ namespace QuateTec
             {
                 Operational_Mode__timer.Stop();
 
-                SetEncoderConnected(isConnected: false);
+                SetEncoderConnected(false);
                 ChangeGUIToNoEncoderConnected();
                 MessageBox.Show("Operational Mode issue: Device Disconnected.\n" + exc.Message, "Operational Mode");
             }
@@ -554,7 +554,7 @@ namespace QuateTec
             }
 
             Encoder = new SSiNCP(this.parentConnection.generateBridge());
-			Encoder.Connect__RALROTRA(update: true);
+			Encoder.Connect__RALROTRA(true);
 
 			this.updateEncoderData();
 

@@ -744,7 +744,7 @@ namespace QuateTec
                 bool nanomic_connected = false;
                     // Clock frequency and time interval controls appear only for a NanoMIC with
                     // firmware 7 on a protocol other than SSI.
-                    if (_NanoMIC != null && (int)Encoder.FirmwareVersion == 7 && Encoder.Protocol != Constants.PROTOCOLS.SSI)
+                    if (_NanoMIC != null && (int)Encoder.FirmwareVersion == 7 && (Constants.PROTOCOLS)Encoder.Protocol != Constants.PROTOCOLS.SSi)
                     {
                         nanomic_connected = true;
                         // The loop steps by a double, so accumulated error decides whether 5.0 is

@@ -5,10 +5,7 @@ using System.Threading;
 using System.Drawing.Drawing2D;
 using System.IO.Ports;
 using Syncfusion.Windows.Forms.Tools;
-using Hawkeye.OcxInterface;
 using QuateTec;
-using EncoderManagedDotNetDriver;
-using SSi_Encoder.Radius_Miscellaneous;
 
 namespace QuateTec
 {

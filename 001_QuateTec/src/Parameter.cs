@@ -86,5 +86,9 @@ namespace QuateTec
 		AqB_enabled,
 		Catalog_Num_Postfix__1,
 		Catalog_Num_Postfix__2,
+		/// <summary>
+		/// ReadParameter refuses it before anything is sent.
+		/// </summary>
+		Max_resolution_12bit,
 	}
 }

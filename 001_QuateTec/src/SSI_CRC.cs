@@ -113,7 +113,7 @@ namespace QuateTec
         /// Table-driven CRC over num_crc_bits-wide chunks, from the top chunk down; num_crc_bits
         /// must have a filled table row, and a 0 would divide by zero.
         /// </summary>
-        private byte ssi_calculate_biss_crc_var(uint data, uint num_crc_bits)
+        internal static byte ssi_calculate_biss_crc_var(uint data, uint num_crc_bits)
         {
             UInt32 d_mask0 = (UInt32)uint.MaxValue >> (int)(32 - num_crc_bits);
             // The largest multiple of the CRC width that fits in 32 bits, e.g. 30 for width 6, so

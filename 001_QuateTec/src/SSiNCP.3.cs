@@ -808,6 +808,40 @@ namespace QuateTec {
     }
 
     /// <summary>
+    /// The inverse of Byte_array__2__SubCommand_04_Parameters: the 16 fields in the same order, each
+    /// big-endian, 64 bytes.
+    /// </summary>
+    internal Byte[] SubCommand_04_Parameters__2__Byte_array(SubCommand_04_Parameters Parameters) {
+      UInt32[] fields = {
+        Parameters.auto_calibration_flags,
+        Parameters.calibration_fine_jitter_test_max_counts,
+        Parameters.calibration_medium_jitter_test_max_counts,
+        Parameters.calibration_coarse_jitter_test_max_counts,
+        Parameters.calibration_fine_max_radius,
+        Parameters.calibration_fine_min_radius,
+        Parameters.calibration_medium_max_radius,
+        Parameters.calibration_medium_min_radius,
+        Parameters.calibration_coarse_max_radius,
+        Parameters.calibration_coarse_min_radius,
+        Parameters.calibration_fine_max_offset,
+        Parameters.calibration_medium_max_offset,
+        Parameters.calibration_coarse_max_offset,
+        Parameters.calibration_max_interchannel_error_1,
+        Parameters.calibration_max_interchannel_error_2,
+        Parameters.auto_calibration_flags_2,
+      };
+
+      Byte[] Data = new Byte[fields.Length * 4];
+      for (int i = 0; i < fields.Length; i++) {
+        Data[(4 * i) + 0] = (byte)(fields[i] >> 24);
+        Data[(4 * i) + 1] = (byte)(fields[i] >> 16);
+        Data[(4 * i) + 2] = (byte)(fields[i] >> 8);
+        Data[(4 * i) + 3] = (byte)fields[i];
+      }
+      return Data;
+    }
+
+    /// <summary>
     /// The block holds 16 big-endian 32-bit fields at offsets 0 to 60, so Data must hold at least
     /// 64 bytes.
     /// </summary>

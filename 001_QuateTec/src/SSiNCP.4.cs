@@ -801,7 +801,7 @@ namespace QuateTec
           throw new Exception("New 3.8.5 function was called for old FW");
         }
 
-        byte ParameterID = (byte)Parameter.SpecialFlags;
+        byte ParameterID = (byte)Parameter.SpecialflagsForOblenix;
 
         int ParameterValue = 0;
 
@@ -845,7 +845,7 @@ namespace QuateTec
           throw new Exception("New 3.8.5 function was called for old FW");
         }
 
-        byte ParameterID = (byte)Parameter.DigitalPotentiometer_Values;
+        byte ParameterID = (byte)Parameter.PotentiometerValues;
 
         int ParameterValue = 0;
 
@@ -876,7 +876,7 @@ namespace QuateTec
           throw new Exception(string.Format("New FW 3.9 function was called for FW {0:N1}.{1}", firmwareVersion, firmwareRevision));
         }
 
-        byte ParameterID = (byte)Parameter.NumberOfADCBits;
+        byte ParameterID = (byte)Parameter.ADC_bits;
 
         int ParameterValue = 0;
 
@@ -896,7 +896,7 @@ namespace QuateTec
           throw new Exception(string.Format("Amplitude treshold does not supported by FW {0}.{1}", firmwareVersion, firmwareRevision));
         }
 
-        byte ParameterID = (byte)Parameter.AmplitudeThreshold;
+        byte ParameterID = (byte)Parameter.AmplitudeTreshold;
 
         int ParameterValue = 0;
 
@@ -919,7 +919,7 @@ namespace QuateTec
           throw new Exception(string.Format("Error: GetVddLowLimit() called for FW {0}.{1}", firmwareVersion, firmwareRevision));
         }
 
-        byte ParameterNumber = (byte)Parameter.VDD_LowLimit;
+        byte ParameterNumber = (byte)Parameter.VddLowLimit;
 
         int ParameterValue = 0;
 
@@ -951,7 +951,7 @@ namespace QuateTec
           throw new Exception(string.Format("Function GetAqB_enable() called for FW {0}.{1}", firmwareVersion, firmwareRevision));
         }
 
-        byte ParameterNumber = (byte)Parameter.AqB_enable;
+        byte ParameterNumber = (byte)Parameter.AqB_enabled;
 
         int ParameterValue = 0;
 
@@ -983,7 +983,7 @@ namespace QuateTec
 
       void GetUUTrevision()
       {
-        byte ParameterNumber = (byte)Parameter.UUTRevision;
+        byte ParameterNumber = (byte)Parameter.UUTrevision;
 
         int ParameterValue = 0;
 

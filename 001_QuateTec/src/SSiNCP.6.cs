@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Net;
 using System.Windows.Forms;
-using Encoder_Explorer.Properties;
 using NetCom;
 
 namespace QuateTec

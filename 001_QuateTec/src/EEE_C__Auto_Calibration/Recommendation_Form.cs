@@ -168,8 +168,8 @@ namespace QuateTec.EEE_C__Auto_Calibration {
                 MessageBox.Show($"Jitter {this.Current_Step} failed with status {this.Status__Of__Current_Step}");
                 return;
             }
-            // The parse result is discarded, so the three outputs are shown as returned.
-            _ = this.AutoCalibrator.Parse_JitterTest_Data( this.Detail_data__Of__Current_step, 
+            // The three outputs are shown as returned.
+            this.AutoCalibrator.Parse_JitterTest_Data( this.Detail_data__Of__Current_step, 
                                                            out ushort first_electrical_angle, 
                                                            out ushort positive, 
                                                            out ushort negative);

@@ -1,4 +1,3 @@
-using Arrow.Controls.Chart.Axis;
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;

@@ -1,4 +1,3 @@
-using QuateTec.Controllers;
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
