@@ -27,7 +27,7 @@ namespace QuateTec
 
             // Recompute the minimum whenever the clock changes, because a slower clock needs a
             // longer interval for the same number of bits.
-            uint minimal_COM_TimeoutInterval_uSec = Calculate_Minimal_SSi_Time_Interval__uSec(Clock_Frequency__Hz, Message_Length_in_bits);
+            uint minimal_COM_TimeoutInterval_uSec = Calculate_Minimal_SSi_Time_Interval__uSec(Clock_Frequency__Hz, Message_Length_in_bits, Encoder.FirmwareVersion);
 
             // The lower limit sits 5 µs below the computed minimum. The user can go slightly under
             // it and see the red warning from the ValueChanged handler, instead of being
@@ -44,10 +44,10 @@ namespace QuateTec
         /// fixed delay that depends on encoder firmware. For example, 25 bits at 1 MHz on FW 7
         /// gives 25.5 µs + 14 µs = 39.5 µs, rounded to the nearest whole µs.
         /// </summary>
-        uint Calculate_Minimal_SSi_Time_Interval__uSec(uint Clock_Frequency__Hz, byte Message_Length)
+        internal static uint Calculate_Minimal_SSi_Time_Interval__uSec(uint Clock_Frequency__Hz, byte Message_Length, double FirmwareVersion)
         {
             byte delay_Samples_Before_Clock_Out = 0;
-            if (Encoder.FirmwareVersion == 7)
+            if (FirmwareVersion == 7)
                 delay_Samples_Before_Clock_Out = 14;
             else
                 delay_Samples_Before_Clock_Out = 26;
@@ -60,7 +60,7 @@ namespace QuateTec
             uint Clock_Frequency__Hz = Functions.DoubleToNearestUnsignedInt(1000000 * Convert.ToDouble(Operational_Mode__Clock_Frequency__comboBox.Text));
             byte Message_Length_in_bits = Calculate_Message_Length_In_Bits();
 
-            uint minimal_COM_TimeoutInterval_uSec = Calculate_Minimal_SSi_Time_Interval__uSec(Clock_Frequency__Hz, Message_Length_in_bits);
+            uint minimal_COM_TimeoutInterval_uSec = Calculate_Minimal_SSi_Time_Interval__uSec(Clock_Frequency__Hz, Message_Length_in_bits, Encoder.FirmwareVersion);
 
             // Red marks an interval shorter than the message needs at the current clock. The value
             // is still accepted.
