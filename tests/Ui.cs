@@ -1,6 +1,10 @@
 using System;
 using System.Reflection;
 using System.Windows.Forms;
+using Xunit;
+
+// The tests share the serial ports, the display and the per-user data folder: one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace QuateTec.Tests
 {
