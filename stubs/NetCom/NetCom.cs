@@ -26,6 +26,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.IO.Ports;
 using System.Linq;
+using System.Runtime.InteropServices;
 using System.Text;
 using System.Threading;
 
@@ -80,33 +81,46 @@ namespace NetCom
 			Scan();
 		}
 
+		// A port's name can outlive its device (a link to a terminal that is gone); access() follows the link.
+		[DllImport("libc")]
+		static extern int access(string path, int mode);
+
+		static bool Present(string port) => access(port, 0) == 0;
+
 		static bool Allowed(IMIC_Communication box) =>
 			(allowed & (box is NanoMIC ? MIC_Type.NANOMIC : MIC_Type.DALLEREL_BLUEBOX_M9)) != 0;
 
+		/// <summary>Drops the boxes whose port is gone and asks each new port what it is; events come after.</summary>
 		static void Scan()
 		{
+			List<IMIC_Communication> removed = new List<IMIC_Communication>(), added = new List<IMIC_Communication>();
 			lock (boxes)
 			{
 				string[] ports = SerialPort.GetPortNames();
 				foreach (KeyValuePair<string, IMIC_Communication> known in boxes.ToList())
 				{
-					if (ports.Contains(known.Key) && File.Exists(known.Key))
+					if (ports.Contains(known.Key) && Present(known.Key))
 						continue;
 					boxes.Remove(known.Key);
-					Link.Of(known.Value).Vanish();
-					if (Allowed(known.Value))
-						DeviceRemoved?.Invoke(null, known.Value);
+					removed.Add(known.Value);
 				}
-				foreach (string port in ports.Where(p => !boxes.ContainsKey(p) && File.Exists(p)))
+				foreach (string port in ports.Where(p => !boxes.ContainsKey(p) && Present(p)))
 				{
 					IMIC_Communication box = Link.Probe(port);
 					if (box == null)
 						continue;
 					boxes[port] = box;
-					if (Allowed(box))
-						DeviceAdded?.Invoke(null, box);
+					added.Add(box);
 				}
 			}
+			foreach (IMIC_Communication box in removed)
+			{
+				Link.Of(box).Vanish();
+				if (Allowed(box))
+					DeviceRemoved?.Invoke(null, box);
+			}
+			foreach (IMIC_Communication box in added.Where(Allowed))
+				DeviceAdded?.Invoke(null, box);
 		}
 	}
 
@@ -242,7 +256,7 @@ namespace NetCom
 						return null;
 				} while (head[1] != op && !(head[1] == ErrorOp && answer.Length >= 2 && answer[0] == op));
 			}
-			catch (Exception e) when (e is IOException || e is InvalidOperationException || e is UnauthorizedAccessException)
+			catch (Exception e) when (e is IOException || e is InvalidOperationException || e is UnauthorizedAccessException || e is TimeoutException)
 			{
 				throw new USBDisconnectedException(sp.PortName + ": " + e.Message);
 			}
@@ -264,14 +278,18 @@ namespace NetCom
 				if (left <= 0)
 					return null;
 				sp.ReadTimeout = left;
+				int read;
 				try
 				{
-					done += sp.Read(buffer, done, count - done);
+					read = sp.Read(buffer, done, count - done);
 				}
 				catch (TimeoutException)
 				{
 					return null;
 				}
+				if (read == 0)
+					throw new IOException("the port was hung up");
+				done += read;
 			}
 			return buffer;
 		}
