@@ -7,7 +7,7 @@ namespace QuateTec
 	{
 		internal SSiNCP Encoder
 		{
-			private get;
+			private protected get;
 			set;
 
 		}
@@ -27,7 +27,7 @@ namespace QuateTec
 		internal void Create_Dump(string File_name)
 		{
 			byte[] buffer;
-			byte[] rawBuffer = Encoder.QR_ParametersBuffer;
+			byte[] rawBuffer = Dump_Data();
 
 			MemoryStream outputStream = new MemoryStream(); 
 			BinaryWriter outputWriter = new BinaryWriter(outputStream);
@@ -63,6 +63,14 @@ namespace QuateTec
 
 			fsOutput.Write(encArr, 0, encArr.Length);
 			fsOutput.Close();
+		}
+
+		/// <summary>
+		/// The data after the header: the QuadRaw parameter table as read at connect.
+		/// </summary>
+		private protected virtual byte[] Dump_Data()
+		{
+			return Encoder.QR_ParametersBuffer;
 		}
 	}
 }
