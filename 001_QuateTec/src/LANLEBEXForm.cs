@@ -20,8 +20,8 @@ namespace QuateTec
 
         private protected override string Calculate(out string Result)
         {
-            // The electrical angle is the angle of the signal once the encoder's offsets centre
-            // it, in degrees.
+            // The electrical angle is the angle of the signal once the encoder's offsets are
+            // taken off it, in degrees.
             int[] Sine_Offsets = { Encoder.FineSineOffset, Encoder.MediumSineOffset, Encoder.CoarseSineOffset };
             int[] Cosine_Offsets = { Encoder.FineCosineOffset, Encoder.MediumCosineOffset, Encoder.CoarseCosineOffset };
             double[][] EA = new double[Sampler.Channels.Length][];
@@ -29,7 +29,7 @@ namespace QuateTec
             {
                 int Channel = Array.IndexOf(new[] { "Fine", "Medium", "Coarse" }, Sampler.Channels[i]);
                 EA[i] = Sampler.Sine[i].Zip(Sampler.Cosine[i],
-                    (S, C) => (Math.Atan2(S + Sine_Offsets[Channel], C + Cosine_Offsets[Channel]) * 180 / Math.PI + 360) % 360).ToArray();
+                    (S, C) => (Math.Atan2(S - Sine_Offsets[Channel], C - Cosine_Offsets[Channel]) * 180 / Math.PI + 360) % 360).ToArray();
             }
 
             // The angles go in as degrees, with a resolution of 360 to an electrical turn: the

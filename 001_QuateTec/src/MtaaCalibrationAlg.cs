@@ -3,11 +3,11 @@ using System;
 namespace QuateTec
 {
     /// <summary>
-    /// MTAA is the single-turn angle at which the multi-turn counter steps, in fine counts
-    /// (FineECR * 2^15 a turn), taken on the shaft itself: before the user zero point and before
-    /// reverse rotation. MtCalibrationForm records the position where the counter enters zero
-    /// once in each direction; the two differ by the counter's hysteresis, and the step itself
-    /// lies halfway between them.
+    /// MTAA is the single-turn angle of the middle of the multi-turn counter's zero state (the
+    /// counter taken modulo 3), in fine counts (FineECR * 2^15 a turn), on the shaft itself:
+    /// before the user zero point and before reverse rotation. MtCalibrationForm records where
+    /// the counter enters that state once turning one way and once the other way; halfway
+    /// between the two lies its middle, whatever the counter's hysteresis.
     /// </summary>
     internal static class MtaaCalibrationAlg
     {

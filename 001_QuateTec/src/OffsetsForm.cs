@@ -4,9 +4,10 @@ using System.Linq;
 namespace QuateTec
 {
     /// <summary>
-    /// Offsets calibration: the offsets that centre the sine and cosine of every channel
-    /// (SSiNCP.CalculateOffsets), checked against the profile's offset limits. They are in the
-    /// counts of the analog channels, to be added to the signals.
+    /// Offsets calibration: the offsets of the sine and cosine of every channel, that is where
+    /// their circle is centred (SSiNCP.CalculateOffsets), checked against the profile's offset
+    /// limits. They are in the counts of the analog channels; the encoder takes them off its
+    /// signals.
     /// </summary>
     public class OffsetsForm : Calibration_Step_Form
     {
@@ -33,12 +34,15 @@ namespace QuateTec
             _Cosine_Offsets = new int[Sampler.Channels.Length];
             for (int i = 0; i < Sampler.Channels.Length; i++)
             {
-                double Sine_Offset, Cosine_Offset, Radius;
+                // CalculateOffsets gives the shift that centres the samples, the offset with its
+                // sign turned.
+                double Sine_Shift, Cosine_Shift, Radius;
                 SSiNCP.CalculateOffsets(
                     Sampler.Sine[i].Select(S => (double)S).ToArray(),
                     Sampler.Cosine[i].Select(C => (double)C).ToArray(),
                     0.5,
-                    out Sine_Offset, out Cosine_Offset, out Radius);
+                    out Sine_Shift, out Cosine_Shift, out Radius);
+                double Sine_Offset = -Sine_Shift, Cosine_Offset = -Cosine_Shift;
                 _Sine_Offsets[i] = Functions.DoubleToNearestSignedInt(Sine_Offset);
                 _Cosine_Offsets[i] = Functions.DoubleToNearestSignedInt(Cosine_Offset);
 
