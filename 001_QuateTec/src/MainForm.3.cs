@@ -486,6 +486,7 @@ namespace QuateTec
 			// until the next line containing "case ". The match is a substring test, so "case 12:"
 			// cannot match "case 123:", because of the colon.
 			string text = "case " + Identifier.ToString() + ":";
+			this._Customer_CalibrationProfile = new CalibrationProfile();
 			for (int i = 0; i < this.IdentifierFileLines.Length; i = checked(i + 1))
 			{
 				string text2 = this.IdentifierFileLines[i];

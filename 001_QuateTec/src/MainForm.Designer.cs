@@ -620,7 +620,7 @@ namespace QuateTec
             // 
             this.BIT_status__groupBox.Controls.Add(this.pictureBox_NCP_Err);
             this.BIT_status__groupBox.Controls.Add(this.button_ErrorDetails);
-            this.BIT_status__groupBox.Location = new System.Drawing.Point(300, 130);
+            this.BIT_status__groupBox.Location = new System.Drawing.Point(300, 152);
             this.BIT_status__groupBox.Name = "BIT_status__groupBox";
             this.BIT_status__groupBox.Size = new System.Drawing.Size(330, 52);
             this.BIT_status__groupBox.TabIndex = 5;
@@ -648,7 +648,7 @@ namespace QuateTec
             // Position_counts__Caption__label
             // 
             this.Position_counts__Caption__label.AutoSize = true;
-            this.Position_counts__Caption__label.Location = new System.Drawing.Point(300, 192);
+            this.Position_counts__Caption__label.Location = new System.Drawing.Point(300, 214);
             this.Position_counts__Caption__label.Name = "Position_counts__Caption__label";
             this.Position_counts__Caption__label.Text = "Position [counts]";
             // 
@@ -656,26 +656,26 @@ namespace QuateTec
             // 
             this.AbsPosCountsLabel.AutoSize = true;
             this.AbsPosCountsLabel.Font = new System.Drawing.Font("Microsoft Sans Serif", 18F, System.Drawing.FontStyle.Bold);
-            this.AbsPosCountsLabel.Location = new System.Drawing.Point(300, 210);
+            this.AbsPosCountsLabel.Location = new System.Drawing.Point(300, 232);
             this.AbsPosCountsLabel.Name = "AbsPosCountsLabel";
             // 
             // PositionUnits_label
             // 
             this.PositionUnits_label.AutoSize = true;
-            this.PositionUnits_label.Location = new System.Drawing.Point(470, 192);
+            this.PositionUnits_label.Location = new System.Drawing.Point(470, 214);
             this.PositionUnits_label.Name = "PositionUnits_label";
             // 
             // AbsPosDegreesLabel
             // 
             this.AbsPosDegreesLabel.AutoSize = true;
             this.AbsPosDegreesLabel.Font = new System.Drawing.Font("Microsoft Sans Serif", 18F, System.Drawing.FontStyle.Bold);
-            this.AbsPosDegreesLabel.Location = new System.Drawing.Point(470, 210);
+            this.AbsPosDegreesLabel.Location = new System.Drawing.Point(470, 232);
             this.AbsPosDegreesLabel.Name = "AbsPosDegreesLabel";
             // 
             // MT_revolutions__Caption__label
             // 
             this.MT_revolutions__Caption__label.AutoSize = true;
-            this.MT_revolutions__Caption__label.Location = new System.Drawing.Point(300, 254);
+            this.MT_revolutions__Caption__label.Location = new System.Drawing.Point(300, 276);
             this.MT_revolutions__Caption__label.Name = "MT_revolutions__Caption__label";
             this.MT_revolutions__Caption__label.Text = "Revolutions";
             // 
@@ -683,19 +683,19 @@ namespace QuateTec
             // 
             this.MT_revolutions__label.AutoSize = true;
             this.MT_revolutions__label.Font = new System.Drawing.Font("Microsoft Sans Serif", 18F, System.Drawing.FontStyle.Bold);
-            this.MT_revolutions__label.Location = new System.Drawing.Point(300, 272);
+            this.MT_revolutions__label.Location = new System.Drawing.Point(300, 294);
             this.MT_revolutions__label.Name = "MT_revolutions__label";
             // 
             // LostTicks__label
             // 
             this.LostTicks__label.AutoSize = true;
-            this.LostTicks__label.Location = new System.Drawing.Point(470, 254);
+            this.LostTicks__label.Location = new System.Drawing.Point(470, 276);
             this.LostTicks__label.Name = "LostTicks__label";
             // 
             // SignalAmplitude_mV__Caption__label
             // 
             this.SignalAmplitude_mV__Caption__label.AutoSize = true;
-            this.SignalAmplitude_mV__Caption__label.Location = new System.Drawing.Point(300, 330);
+            this.SignalAmplitude_mV__Caption__label.Location = new System.Drawing.Point(300, 340);
             this.SignalAmplitude_mV__Caption__label.Name = "SignalAmplitude_mV__Caption__label";
             this.SignalAmplitude_mV__Caption__label.Text = "Signal amplitude [mV]";
             // 
@@ -703,7 +703,7 @@ namespace QuateTec
             // 
             this.Operational_Mode_SSiData__label.AutoSize = true;
             this.Operational_Mode_SSiData__label.Font = new System.Drawing.Font("Courier New", 9.75F, System.Drawing.FontStyle.Bold);
-            this.Operational_Mode_SSiData__label.Location = new System.Drawing.Point(470, 330);
+            this.Operational_Mode_SSiData__label.Location = new System.Drawing.Point(470, 340);
             this.Operational_Mode_SSiData__label.Name = "Operational_Mode_SSiData__label";
             this.Operational_Mode_SSiData__label.Text = "0x00000000";
             this.Operational_Mode_SSiData__label.Visible = false;
@@ -713,31 +713,39 @@ namespace QuateTec
             numericAxis2.EndValue = 1000D;
             linearGaugeScale1.Axes.Add(numericAxis2);
             solidFillBrushElement5.Color = System.Drawing.Color.FromArgb(((int)(((byte)(65)))), ((int)(((byte)(64)))), ((int)(((byte)(66)))));
+            linearGaugeScale1.EndExtent = 95D;
             linearGaugeScale1.Labels.BrushElements.Add(solidFillBrushElement5);
+            linearGaugeScale1.Labels.Extent = 85D;
             linearGaugeScale1.Labels.Frequency = 100D;
+            linearGaugeScale1.MajorTickmarks.StartExtent = 60D;
+            linearGaugeScale1.MajorTickmarks.EndExtent = 70D;
             linearGaugeScale1.MajorTickmarks.Frequency = 100D;
             numericAxis3.EndValue = 1000D;
             linearGaugeScale2.Axes.Add(numericAxis3);
+            linearGaugeScale2.EndExtent = 95D;
             solidFillBrushElement6.Color = System.Drawing.Color.FromArgb(((int)(((byte)(0)))), ((int)(((byte)(188)))), ((int)(((byte)(222)))));
             linearGaugeBarMarker1.BrushElements.Add(solidFillBrushElement6);
+            linearGaugeBarMarker1.OuterExtent = 55D;
             solidFillBrushElement7.Color = System.Drawing.Color.Red;
             linearGaugeNeedle1.BrushElements.Add(solidFillBrushElement7);
+            linearGaugeNeedle1.EndExtent = 70D;
             solidFillBrushElement8.Color = System.Drawing.Color.Red;
             linearGaugeNeedle2.BrushElements.Add(solidFillBrushElement8);
+            linearGaugeNeedle2.EndExtent = 70D;
             linearGaugeScale2.Markers.Add(linearGaugeBarMarker1);
             linearGaugeScale2.Markers.Add(linearGaugeNeedle1);
             linearGaugeScale2.Markers.Add(linearGaugeNeedle2);
             linearGauge1.Scales.Add(linearGaugeScale1);
             linearGauge1.Scales.Add(linearGaugeScale2);
             this.Linear_ultraGauge.Gauges.Add(linearGauge1);
-            this.Linear_ultraGauge.Location = new System.Drawing.Point(300, 348);
+            this.Linear_ultraGauge.Location = new System.Drawing.Point(300, 358);
             this.Linear_ultraGauge.Name = "Linear_ultraGauge";
             this.Linear_ultraGauge.Size = new System.Drawing.Size(580, 60);
             this.Linear_ultraGauge.TabIndex = 6;
             // 
             // bitDisplay1
             // 
-            this.bitDisplay1.Location = new System.Drawing.Point(300, 348);
+            this.bitDisplay1.Location = new System.Drawing.Point(300, 358);
             this.bitDisplay1.Name = "bitDisplay1";
             this.bitDisplay1.Size = new System.Drawing.Size(580, 60);
             this.bitDisplay1.TabIndex = 7;

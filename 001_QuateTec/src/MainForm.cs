@@ -237,7 +237,9 @@ namespace QuateTec
             }
 
             // Scanning runs off the UI thread. The DeviceAdded and DeviceRemoved handlers
-            // therefore marshal back with Invoke before they touch any control.
+            // therefore marshal back with Invoke before they touch any control, which needs the
+            // window handle.
+            CreateHandle();
             Task.Factory.StartNew(() => {
                 // Start scanning for all available connections (either from Factory devices array / or from serial COM).
                 Factory.AutoConnectAll(AllowedConnectionTypes);
