@@ -1,4 +1,7 @@
 using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using NanoMICUpgrader;
 using Xunit;
@@ -21,6 +24,58 @@ namespace QuateTec.Tests
 
                 Ui.Field<Button>(form, "button1").PerformClick();
                 Assert.Equal("", log.Text);
+            }
+        }
+
+        static System.Collections.Generic.IEnumerable<Control> All(Control control) =>
+            new[] { control }.Concat(control.Controls.Cast<Control>().SelectMany(All));
+
+        [Fact]
+        public void Start_writes_the_image_into_the_NanoMICs_flash_and_reads_it_back()
+        {
+            const string port = "/dev/ttyUSB32";
+            string image = Path.GetTempFileName(), flash = Path.GetTempFileName();
+            var firmware = new byte[10000];
+            new Random(32).NextBytes(firmware);
+            File.WriteAllBytes(image, firmware);
+            string standIn = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../stubs/NanoMICStandIn/bin/Debug/net48/NanoMICStandIn.exe"));
+            var device = Process.Start(new ProcessStartInfo("mono", $"\"{standIn}\" --port 32 --flash \"{flash}\"") { UseShellExecute = false, RedirectStandardInput = true, RedirectStandardOutput = true });
+            try
+            {
+                Assert.True(Ui.PumpUntil(() => File.Exists(port), 10000));
+                // A box scanner left running by an earlier test asks a new port once what it is; let it be done.
+                System.Threading.Thread.Sleep(1500);
+                using (var form = new UpgraderForm(port))
+                {
+                    form.Show();
+                    var log = Ui.Field<TextBox>(form, "textBoxLog");
+                    // The user picks the image in the file dialog and presses its Open button.
+                    Ui.Field<OpenFileDialog>(form, "openFileDialog").FileName = image;
+                    var timer = new Timer { Interval = 100 };
+                    timer.Tick += (s, e) =>
+                    {
+                        Button open = Application.OpenForms.Cast<Form>().Where(f => f != form).SelectMany(All).OfType<Button>().FirstOrDefault(b => b.Text.Replace("&", "") == "Open");
+                        open?.PerformClick();
+                    };
+                    timer.Start();
+                    Ui.Field<Button>(form, "buttonBrowse").PerformClick();
+                    timer.Stop();
+                    Assert.Equal("File loaded successfully" + Environment.NewLine, log.Text);
+
+                    Ui.Field<Button>(form, "buttonStart").PerformClick();
+                    Assert.Contains("Found NanoMIC on boot mode" + Environment.NewLine + "Chip ID is matching", log.Text);
+                    Assert.Contains("Binaries are equal" + Environment.NewLine, log.Text);
+                    Assert.EndsWith("Finished." + Environment.NewLine + "!!! REBOOT THE NANOMIC !!!" + Environment.NewLine, log.Text);
+                }
+                Assert.Equal(firmware, File.ReadAllBytes(flash));
+            }
+            finally
+            {
+                device.StandardInput.WriteLine("quit");
+                if (!device.WaitForExit(5000))
+                    device.Kill();
+                File.Delete(image);
+                File.Delete(flash);
             }
         }
     }

@@ -21,7 +21,7 @@ namespace NanoMICStandIn
 		bool power, boot;
 
 		const int FirmwareMajor = 3, FirmwareMinor = 4, HardwareRevision = 5;
-		const int ProtocolSelect = 10, MessageLength = 13, RunMode = 14, NormalMode = 0x100, PowerDown = 0x101;
+		const int ProtocolSelect = 10, MessageLength = 13, RunMode = 14, LineCount = 15, NormalMode = 0x100, PowerDown = 0x101;
 		const byte UnknownOp = 1, BadRequest = 2;
 
 		public Box(Encoder encoder, bool blueBox)
@@ -36,6 +36,9 @@ namespace NanoMICStandIn
 			applied = new Dictionary<int, int>(written);
 			power = true;
 		}
+
+		/// <summary>Where the boot monitor writes the NanoMIC's flash out.</summary>
+		public string FlashFile { set => monitor.FlashFile = value; }
 
 		public string Name => BlueBox ? "BlueBox M9" : "NanoMIC";
 
@@ -181,19 +184,15 @@ namespace NanoMICStandIn
 			throw new Refused(BadRequest);
 		}
 
-		/// <summary>
-		/// The word the box clocks out of the encoder in the applied protocol; 0 when the encoder is unpowered or no
-		/// protocol is selected. Part 2 lays it out per protocol (device-protocol.md §3); until then it is the
-		/// position count in SSI_MESSAGE_LENGTH bits.
-		/// </summary>
+		/// <summary>The word the box reads from the encoder in the applied protocol; 0 when the encoder is unpowered or no protocol is selected.</summary>
 		uint PositionWord()
 		{
 			applied.TryGetValue(ProtocolSelect, out int protocol);
 			if (!power || protocol == 0)
 				return 0;
 			applied.TryGetValue(MessageLength, out int bits);
-			uint word = Encoder.Position(true);
-			return bits > 0 && bits < 32 ? word & ((1u << bits) - 1) : word;
+			applied.TryGetValue(LineCount, out int lines);
+			return Encoder.Word(protocol, bits, lines);
 		}
 	}
 }

@@ -7,7 +7,7 @@ using System.Diagnostics;
 
 namespace NanoMICStandIn
 {
-	class Encoder
+	partial class Encoder
 	{
 		public readonly Profile Profile;
 		readonly uint[] ram = new uint[256], flash = new uint[256], backup = new uint[256], factory;
@@ -42,6 +42,8 @@ namespace NanoMICStandIn
 			{
 				Array.Copy(flash, ram, 256);
 				ncp = false;
+				updater = null;
+				StopCalibration();
 				channel = 0;
 				latched = speed != 0 ? ShaftMovedAtStartUp : 0;
 				for (int ch = 0; ch < 3; ch++)
@@ -53,7 +55,7 @@ namespace NanoMICStandIn
 		public byte[] Receive(byte[] request)
 		{
 			lock (this)
-				return Ncp(request) ?? new byte[0];
+				return (updater != null ? updater(request) : Ncp(request)) ?? new byte[0];
 		}
 
 		// ---- what the user's hardware does on its own ----
@@ -110,13 +112,15 @@ namespace NanoMICStandIn
 			}
 		}
 
-		double ElectricalAngle(int ch) => Mod(Theta * ram[EcrRegister[ch]], 360);
+		double ElectricalAngle(int ch) => ElectricalAngle(ch, Theta);
+		double ElectricalAngle(int ch, double theta) => Mod(theta * ram[EcrRegister[ch]], 360);
 
 		/// <summary>Sine or cosine of a channel: the physical offset plus the amplitude its potentiometer sets.</summary>
-		short Signal(int ch, bool cosine)
+		short Signal(int ch, bool cosine) => Signal(ch, cosine, Theta);
+		short Signal(int ch, bool cosine, double theta)
 		{
 			double amplitude = Profile.Amplitude * (0.5 + (double)wiper[ch] / Profile.PotMax);
-			double angle = ElectricalAngle(ch) * Math.PI / 180;
+			double angle = ElectricalAngle(ch, theta) * Math.PI / 180;
 			int offset = (int)factory[cosine ? CosineRegister[ch] : SineRegister[ch]];
 			double v = offset + amplitude * (cosine ? Math.Cos(angle) : Math.Sin(angle));
 			return (short)Math.Max(-Profile.AdcMax - 1, Math.Min(Profile.AdcMax, Math.Round(v)));
@@ -260,8 +264,12 @@ namespace NanoMICStandIn
 					foreach (int r in Vital)
 						flash[r] = ram[r] = backup[r];
 					return Frame(cmd);
+				case 0x15:
+					return Fixture(q);
 				case 0x16:
 					return MultiTurn(q);
+				case 0x1C:
+					return EnterUpdate(q);
 				case 0x19:	// extended firmware version
 					return n == 3 && Profile.Extended != null ? Frame(cmd, Profile.Extended) : Refuse();
 				case 0x1A:	// Vref and Vcc

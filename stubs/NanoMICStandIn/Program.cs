@@ -7,6 +7,7 @@ using System.Globalization;
 using System.Runtime.InteropServices;
 using System.Text;
 using System.Threading;
+using QuateTec;
 
 namespace NanoMICStandIn
 {
@@ -37,6 +38,7 @@ namespace NanoMICStandIn
 
 		const string Usage =
 			"NanoMICStandIn [--port N] [--profile 3.x|4.2|4.5|7.0] [--box nanomic|bluebox] [--speed DEG_PER_S] [--error HEX] [--verbose]\n" +
+			"  [--autocal-fail STEP:STATUS] [--flash FILE]\n" +
 			"Console: speed DEG_PER_S | angle DEG | error HEX (0 clears) | status | quit";
 
 		static int Main(string[] args)
@@ -46,6 +48,9 @@ namespace NanoMICStandIn
 			bool blueBox = false, verbose = false;
 			double speed = 0;
 			uint error = 0;
+			string flashFile = null;
+			var failStep = AUTO_CALIBRATION_STEP.UNKWOWN;
+			var failStatus = AUTO_CALIBRATION_STATUS.NO_ERROR;
 			try
 			{
 				for (int i = 0; i < args.Length; i++)
@@ -58,6 +63,12 @@ namespace NanoMICStandIn
 						case "--speed": speed = double.Parse(args[++i], CultureInfo.InvariantCulture); break;
 						case "--error": error = ParseHex(args[++i]); break;
 						case "--verbose": verbose = true; break;
+						case "--autocal-fail":
+							string[] at = args[++i].Split(':');
+							failStep = (AUTO_CALIBRATION_STEP)Enum.Parse(typeof(AUTO_CALIBRATION_STEP), at[0]);
+							failStatus = (AUTO_CALIBRATION_STATUS)Enum.Parse(typeof(AUTO_CALIBRATION_STATUS), at[1]);
+							break;
+						case "--flash": flashFile = args[++i]; break;
 						default: throw new ArgumentException(args[i]);
 					}
 				}
@@ -74,9 +85,9 @@ namespace NanoMICStandIn
 				return 2;
 			}
 
-			var encoder = new Encoder(profile, speed);
+			var encoder = new Encoder(profile, speed) { FailStep = failStep, FailStatus = failStatus };
 			encoder.SetCondition(error);
-			var box = new Box(encoder, blueBox) { Verbose = verbose };
+			var box = new Box(encoder, blueBox) { Verbose = verbose, FlashFile = flashFile };
 
 			int master = posix_openpt(O_RDWR | O_NOCTTY);
 			if (master < 0 || grantpt(master) != 0 || unlockpt(master) != 0)
