@@ -28,23 +28,24 @@ namespace QuateTec
             this.CatName__label.Name = "CatName__label";
             this.CatName__label.Size = new System.Drawing.Size(430, 25);
             this.CatName__label.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
+            this.Position__label.Font = new System.Drawing.Font("Microsoft Sans Serif", 11F);
             this.Position__label.Location = new System.Drawing.Point(12, 37);
             this.Position__label.Name = "Position__label";
             this.Position__label.Size = new System.Drawing.Size(430, 25);
             this.Position__label.Text = "Position:";
             this.Position__label.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
-            // The dial's circle is its width less 66 px of margin, so 430 px wide fits its 448 px height.
+            // The dial's circle is its width less 66 px of margin, so 430 px wide fits its 430 px
+            // height. It keeps the default font, so its own font scaling leaves that size alone.
             this.Dial__arrow.Location = new System.Drawing.Point(12, 70);
             this.Dial__arrow.Name = "Dial__arrow";
-            this.Dial__arrow.Size = new System.Drawing.Size(430, 448);
+            this.Dial__arrow.Size = new System.Drawing.Size(430, 430);
             this.Position__timer.Enabled = true;
             this.Position__timer.Interval = 100;
             this.Position__timer.Tick += new System.EventHandler(this.Position__timer_Tick);
-            this.ClientSize = new System.Drawing.Size(454, 530);
+            this.ClientSize = new System.Drawing.Size(454, 510);
             this.Controls.Add(this.CatName__label);
             this.Controls.Add(this.Position__label);
             this.Controls.Add(this.Dial__arrow);
-            this.Font = new System.Drawing.Font("Microsoft Sans Serif", 11F);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedSingle;
             this.MaximizeBox = false;
             this.MinimizeBox = false;

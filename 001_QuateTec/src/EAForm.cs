@@ -117,7 +117,7 @@ namespace QuateTec {
 			this.Current_EAvalue__label.Font=new System.Drawing.Font("Microsoft Sans Serif", 11F);
 			this.Current_EAvalue__label.Location=new System.Drawing.Point(285, 265);
 			this.Current_EAvalue__label.Name="Current_EAvalue__label";
-			this.Current_EAvalue__label.Size=new System.Drawing.Size(252, 16);
+			this.Current_EAvalue__label.Size=new System.Drawing.Size(252, 18);
 			this.Current_EAvalue__label.TabIndex=12;
 			this.Current_EAvalue__label.Text="0.00 ° ";
 			this.Current_EAvalue__label.TextAlign=System.Drawing.ContentAlignment.MiddleLeft;

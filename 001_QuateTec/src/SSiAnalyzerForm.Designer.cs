@@ -22,7 +22,6 @@ namespace QuateTec
             this.SuspendLayout();
             this.Sample__timer.Interval = 100;
             this.Sample__timer.Tick += new System.EventHandler(this.Sample__timer_Tick);
-            this.ClientSize = new System.Drawing.Size(1070, 660);
             this.IsMdiContainer = true;
             this.Name = "SSiAnalyzerForm";
             this.ShowIcon = false;

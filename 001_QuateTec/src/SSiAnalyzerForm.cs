@@ -30,9 +30,12 @@ namespace QuateTec
             this.Encoder = Encoder;
             this.Profile = Profile;
 
-            LissajousForm = new LissajousForm(Encoder, Profile.K, MainForm.ZedGraphsBackGroundColor) { MdiParent = this, Location = new Point(0, 0) };
-            EAForm = new EAForm(MainForm.ZedGraphsBackGroundColor) { MdiParent = this, StartPosition = FormStartPosition.Manual, Location = new Point(LissajousForm.Width, 0) };
-            SettingsForm = new SettingsForm(this, Encoder, Profile.EncoderType) { MdiParent = this, StartPosition = FormStartPosition.Manual, Location = new Point(LissajousForm.Width, EAForm.Height) };
+            // The windows close only with the analyzer: the sampling and SettingsForm use all three.
+            LissajousForm = new LissajousForm(Encoder, Profile.K, MainForm.ZedGraphsBackGroundColor) { MdiParent = this, ControlBox = false };
+            EAForm = new EAForm(MainForm.ZedGraphsBackGroundColor) { MdiParent = this, ControlBox = false, StartPosition = FormStartPosition.Manual };
+            SettingsForm = new SettingsForm(this, Encoder, Profile.EncoderType) { MdiParent = this, ControlBox = false, StartPosition = FormStartPosition.Manual };
+            // SettingsForm opens with the grid on.
+            LissajousForm.GridON = EAForm.GridON = GridON;
             // SettingsForm reports the offsets compensation state as it loads.
             SettingsForm.Set_OffsetsCompensation(Set_OffsetsCompensation);
 
@@ -51,11 +54,17 @@ namespace QuateTec
 
         private void SSiAnalyzerForm_Load(object sender, EventArgs e)
         {
+            // Each window is placed once the one before it is shown, at its final size: the
+            // Lissajous on the left, the electric angle and the settings below it on the right.
             LissajousForm.Show();
+            EAForm.Location = new Point(LissajousForm.Width, 0);
             EAForm.Show();
+            SettingsForm.Location = new Point(LissajousForm.Width, EAForm.Height);
             // SettingsForm opens with Fine selected.
             ChangeMode("Fine");
             SettingsForm.Show();
+            ClientSize = new Size(LissajousForm.Width + Math.Max(EAForm.Width, SettingsForm.Width) + 4,
+                                  Math.Max(LissajousForm.Height, EAForm.Height + SettingsForm.Height) + 4);
             Sample__timer.Start();
         }
 
@@ -65,36 +74,40 @@ namespace QuateTec
         /// </summary>
         public void ChangeMode(string Mode)
         {
-            bool Changed;
+            bool Changed = Mode switch
+            {
+                "Medium" => Encoder.ChangeToMedium(),
+                "Coarse" => Encoder.ChangeToCoarse(),
+                // A fine-only encoder refuses the switch; it has no other channel.
+                _ => Encoder.APMode == APMode.FineOnly || Encoder.ChangeToFine(),
+            };
+            if (!Changed)
+            {
+                // The encoder stays on its channel, and so do the plots.
+                MessageBox.Show("Failed to change the channel to " + Mode + ".", Text);
+                return;
+            }
             this.Mode = Mode;
             switch (Mode)
             {
                 case "Medium":
-                    Changed = Encoder.ChangeToMedium();
                     LissajousForm.MaximumNominal = Profile.MaximumMediumRadius;
                     LissajousForm.MinimumNominal = Profile.MinimumMediumRadius;
                     SineOffset = Encoder.MediumSineOffset;
                     CosineOffset = Encoder.MediumCosineOffset;
                     break;
                 case "Coarse":
-                    Changed = Encoder.ChangeToCoarse();
                     LissajousForm.MaximumNominal = Profile.MaximumCoarseRadius;
                     LissajousForm.MinimumNominal = Profile.MinimumCoarseRadius;
                     SineOffset = Encoder.CoarseSineOffset;
                     CosineOffset = Encoder.CoarseCosineOffset;
                     break;
                 default:
-                    // A fine-only encoder refuses the switch; it has no other channel.
-                    Changed = Encoder.APMode == APMode.FineOnly || Encoder.ChangeToFine();
                     LissajousForm.MaximumNominal = Profile.MaximumFineRadius;
                     LissajousForm.MinimumNominal = Profile.MinimumFineRadius;
                     SineOffset = Encoder.FineSineOffset;
                     CosineOffset = Encoder.FineCosineOffset;
                     break;
-            }
-            if (!Changed)
-            {
-                MessageBox.Show("Failed to change the channel to " + Mode + ".", Text);
             }
             ClearGraphs();
         }
