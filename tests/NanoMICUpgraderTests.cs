@@ -1,5 +1,4 @@
 using System;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -33,30 +32,24 @@ namespace QuateTec.Tests
         [Fact]
         public void Start_writes_the_image_into_the_NanoMICs_flash_and_reads_it_back()
         {
-            const string port = "/dev/ttyUSB32";
             string image = Path.GetTempFileName(), flash = Path.GetTempFileName();
             var firmware = new byte[10000];
             new Random(32).NextBytes(firmware);
             File.WriteAllBytes(image, firmware);
-            string standIn = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../stubs/NanoMICStandIn/bin/Debug/net48/NanoMICStandIn.exe"));
-            var device = Process.Start(new ProcessStartInfo("mono", $"\"{standIn}\" --port 32 --flash \"{flash}\"") { UseShellExecute = false, RedirectStandardInput = true, RedirectStandardOutput = true });
             try
             {
-                Assert.True(Ui.PumpUntil(() => File.Exists(port), 10000));
-                // A box scanner left running by an earlier test asks a new port once what it is; let it be done.
-                System.Threading.Thread.Sleep(1500);
-                using (var form = new UpgraderForm(port))
+                using (var device = new StandIn(32, "--flash " + flash))
+                using (var form = new UpgraderForm(device.PortName))
                 {
+                    // A box scanner left running by an earlier test asks a new port once what it is; let it be done.
+                    System.Threading.Thread.Sleep(1500);
                     form.Show();
                     var log = Ui.Field<TextBox>(form, "textBoxLog");
                     // The user picks the image in the file dialog and presses its Open button.
                     Ui.Field<OpenFileDialog>(form, "openFileDialog").FileName = image;
                     var timer = new Timer { Interval = 100 };
-                    timer.Tick += (s, e) =>
-                    {
-                        Button open = Application.OpenForms.Cast<Form>().Where(f => f != form).SelectMany(All).OfType<Button>().FirstOrDefault(b => b.Text.Replace("&", "") == "Open");
-                        open?.PerformClick();
-                    };
+                    timer.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(f => f != form).SelectMany(All).OfType<Button>()
+                        .FirstOrDefault(b => b.Text.Replace("&", "") == "Open")?.PerformClick();
                     timer.Start();
                     Ui.Field<Button>(form, "buttonBrowse").PerformClick();
                     timer.Stop();
@@ -71,9 +64,6 @@ namespace QuateTec.Tests
             }
             finally
             {
-                device.StandardInput.WriteLine("quit");
-                if (!device.WaitForExit(5000))
-                    device.Kill();
                 File.Delete(image);
                 File.Delete(flash);
             }
