@@ -1,0 +1,103 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using NetCom;
+
+namespace QuateTec.Tests
+{
+    /// <summary>
+    /// A user at the screen: every message box that opens is noted as "title: text" and answered with its first button
+    /// (OK, Yes); every other window that is open is shown to <see cref="Hand"/> at each look, ten times a second.
+    /// </summary>
+    sealed class User : IDisposable
+    {
+        static readonly Type Box = typeof(MessageBox).GetNestedType("MessageBoxForm", BindingFlags.NonPublic);
+        static readonly FieldInfo BoxText = Box.GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
+
+        readonly Timer timer = new Timer { Interval = 100 };
+        readonly HashSet<Form> answered = new HashSet<Form>();
+        public readonly List<string> Boxes = new List<string>();
+        public Action<Form> Hand;
+
+        public User()
+        {
+            timer.Tick += (sender, e) => Look();
+            timer.Start();
+        }
+
+        void Look()
+        {
+            foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+            {
+                if (form.GetType() != Box)
+                    Hand?.Invoke(form);
+                else if (form.Visible && answered.Add(form))
+                {
+                    Boxes.Add(form.Text + ": " + BoxText.GetValue(form));
+                    form.Controls.OfType<Button>().OrderBy(b => b.Left).First().PerformClick();
+                }
+            }
+        }
+
+        public void Dispose() => timer.Dispose();
+    }
+
+    /// <summary>
+    /// The program's main window, open for one test, and a user answering its message boxes. The program makes one
+    /// main window in its life; a test run makes many, so a closed one is also taken off NetCom's device events.
+    /// </summary>
+    sealed class MainWindow : IDisposable
+    {
+        public readonly MainForm Form;
+        public readonly User User = new User();
+
+        public MainWindow()
+        {
+            // NetCom notices an unplugged box at its next scan, a second later; the window waits for it, so that it
+            // doesn't take the last test's box for one that is plugged in.
+            System.Threading.Thread.Sleep(1200);
+            Form = new MainForm();
+            Form.Show();
+        }
+
+        public T Get<T>(string name) => Ui.Field<T>(Form, name);
+
+        public string Text(string label) => Get<Control>(label).Text;
+
+        public string Status => Get<ToolStripStatusLabel>("toolStripStatusLabel1").Text;
+
+        public void Click(string button) => Get<Button>(button).PerformClick();
+
+        public bool WaitFor(Func<bool> condition, int milliseconds = 30000) => Ui.PumpUntil(condition, milliseconds);
+
+        /// <summary>Waits until the box on the given port is in the connections list and the encoder on it is connected.</summary>
+        public bool WaitForSetupMode(StandIn device) =>
+            WaitFor(() => Status == "Encoder detected on " + Description(device) + ". SETUP MODE" && Get<Timer>("SampleTimer").Enabled);
+
+        public static string Description(StandIn device, string box = "NanoMIC") => box + " (" + device.PortName + ")";
+
+        public void Dispose()
+        {
+            Form.Close();
+            Form.Dispose();
+            User.Dispose();
+            Leave(Form);
+        }
+
+        /// <summary>Takes a closed main window's handlers off NetCom's device events.</summary>
+        public static void Leave(MainForm form)
+        {
+            foreach (string name in new[] { "DeviceAdded", "DeviceRemoved" })
+            {
+                FieldInfo field = typeof(Factory).GetField(name, BindingFlags.Static | BindingFlags.NonPublic);
+                Delegate handlers = (Delegate)field.GetValue(null);
+                foreach (Delegate handler in handlers?.GetInvocationList() ?? new Delegate[0])
+                    if (handler.Target == form)
+                        handlers = Delegate.Remove(handlers, handler);
+                field.SetValue(null, handlers);
+            }
+        }
+    }
+}
