@@ -16,7 +16,7 @@ namespace QuateTec.Tests
     public class MainFormTests
     {
         /// <summary>Runs Program.Main, the way the program starts, with a user whose hand acts on the windows that open.</summary>
-        static void Run(params string[] args) =>
+        internal static void Run(params string[] args) =>
             typeof(MainForm).Assembly.GetType("QuateTec.Program").GetMethod("Main", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, new object[] { args });
 
         static string[] Menu(ToolStripMenuItem menu) => menu.DropDownItems.Cast<ToolStripItem>().Select(item => item.Text).ToArray();

@@ -20,6 +20,8 @@ namespace QuateTec.Tests
         readonly HashSet<Form> answered = new HashSet<Form>();
         public readonly List<string> Boxes = new List<string>();
         public Action<Form> Hand;
+        /// <summary>Given a box as "title: text", the button to answer it with ("No", "Cancel"); null: the first.</summary>
+        public Func<string, string> Answer;
 
         public User()
         {
@@ -36,7 +38,8 @@ namespace QuateTec.Tests
                 else if (form.Visible && answered.Add(form))
                 {
                     Boxes.Add(form.Text + ": " + BoxText.GetValue(form));
-                    form.Controls.OfType<Button>().OrderBy(b => b.Left).First().PerformClick();
+                    string answer = Answer?.Invoke(Boxes.Last());
+                    form.Controls.OfType<Button>().OrderBy(b => b.Left).First(b => answer == null || b.Text.Replace("&", "") == answer).PerformClick();
                 }
             }
         }
@@ -69,6 +72,10 @@ namespace QuateTec.Tests
         public string Status => Get<ToolStripStatusLabel>("toolStripStatusLabel1").Text;
 
         public void Click(string button) => Get<Button>(button).PerformClick();
+
+        /// <summary>Keys pressed on the main window, as its KeyDown sees them.</summary>
+        public void Press(Keys keys) =>
+            typeof(Control).GetMethod("OnKeyDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Form, new object[] { new KeyEventArgs(keys) });
 
         public bool WaitFor(Func<bool> condition, int milliseconds = 30000) => Ui.PumpUntil(condition, milliseconds);
 

@@ -471,7 +471,8 @@ namespace QuateTec
                 this.Close();
             }
 
-            // All done
+            // All done; Mono ignores Close on a disabled form
+            this.Enabled = true;
             this.Close();
         }
 

@@ -13,6 +13,7 @@ namespace QuateTec
                 new NCP_Parameter() {Name = "ParametersRevision", Address = 23, Type = typeof(UInt32), Minimal_FW_version = 4.0 },
                 new NCP_Parameter() {Name = "Auto_Calibration_Flags_2", Address = 25, Type = typeof(UInt32), Minimal_FW_version = 4.1 },
                 new NCP_Parameter() {Name = "Multiturn_Flags", Address = 38, Type = typeof(UInt32), Minimal_FW_version = 4.2 },
+                new NCP_Parameter() {Name = "Multiturn_MTAA", Address = 39, Type = typeof(UInt32), Minimal_FW_version = 4.2 },
                 new NCP_Parameter() {Name = "Customer_Calibration_Fine_Jitter_Test", Address = 49, Type = typeof(UInt32), Minimal_FW_version = 4.1 },
                 new NCP_Parameter() {Name = "Customer_Calibration_Medium_Jitter_Test", Address = 50, Type = typeof(UInt32), Minimal_FW_version = 4.1 },
                 new NCP_Parameter() {Name = "Customer_Calibration_Coarse_Jitter_Test", Address = 51, Type = typeof(UInt32), Minimal_FW_version = 4.1 },

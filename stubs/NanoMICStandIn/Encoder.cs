@@ -23,6 +23,8 @@ namespace NanoMICStandIn
 		static readonly int[] EcrRegister = { 5, 43, 2 }, SineRegister = { 3, 40, 0 }, CosineRegister = { 4, 41, 1 };
 		// What 0x10 0x82 saves to backup memory and 0x14 restores: offsets, LANLEBEX and MAA.
 		static readonly int[] Vital = { 0, 1, 3, 4, 40, 41, 6, 42 };
+		// "Rotation on start-up: overspeed on start up" (NCP_protocol.cs): the shaft turning faster at start-up than
+		// the channels can be aligned at.
 		const uint ShaftMovedAtStartUp = 0x1000;
 
 		public Encoder(Profile profile, double speed)
@@ -45,7 +47,7 @@ namespace NanoMICStandIn
 				updater = null;
 				StopCalibration();
 				channel = 0;
-				latched = speed != 0 ? ShaftMovedAtStartUp : 0;
+				latched = Math.Abs(speed) > MaxAlignmentSpeed ? ShaftMovedAtStartUp : 0;
 				for (int ch = 0; ch < 3; ch++)
 					wiper[ch] = (byte)(ram[66] >> 8 * ch);
 			}
