@@ -48,8 +48,9 @@ namespace QuateTec.Tests
         }
 
         /// <summary>
-        /// A step of the full calibration as a user works it: Start, the shaft turned while the dialog samples it,
-        /// stopped once the turn is sampled, Apply.
+        /// A step of the full calibration as a user works it: Start, the shaft turned while the dialog samples it (a
+        /// turn in 3 s, as a hand turns it: faster, the samples of the fine channel bunch up on a few angles of its
+        /// period and its offsets come out wrong), stopped once the turn is sampled, Apply.
         /// </summary>
         static void Step(Form form, StandIn device, ref bool turning)
         {
@@ -57,7 +58,7 @@ namespace QuateTec.Tests
             bool sampling = status.StartsWith("Turn");
             if (sampling != turning)
             {
-                device.Send(sampling ? "speed 360" : "speed 0");
+                device.Send(sampling ? "speed 120" : "speed 0");
                 turning = sampling;
             }
             else if (status.StartsWith("Click \"Start"))
