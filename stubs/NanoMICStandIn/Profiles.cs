@@ -74,7 +74,7 @@ namespace NanoMICStandIn
 		{
 			var p = new Profile { Name = name, Version = version, Items = items, EA = 32768, AdcMax = 8191, Amplitude = Math.Round(0.4 / QR_K) };
 			uint[] r = p.Registers;
-			Set(r, 0, -12, 9, 3, 20, -15, 32, 0, 0, 0, 3);	// 131072 CPR (17 bits)
+			Set(r, 0, -12, 9, 3, 20, -15, 32, 0, 0, 4, 3);	// 131072 CPR (17 bits); hysteresis 2^(3-1), that is none
 			Set(r, 17, Radius(500, QR_K), Radius(300, QR_K), Radius(500, QR_K), Radius(200, QR_K), 100);
 			r[22] = 0x7FF;		// every auto-calibration step enabled
 			Set(r, 40, 6, -4, 0, 8, 0, 0x7F, Radius(400, QR_K), Radius(200, QR_K), 10);
