@@ -216,14 +216,15 @@ namespace QuateTec
             int FortIndx;
             int linesCounter;
             // Each index is a fixed status row owned by one step, from 0 for the bootstrapper
-            // through 19 for the last FW verification row; rows not yet reached stay null.
+            // through 19 for the last FW verification row; rows not yet reached stay empty (Mono's
+            // TextBoxBase.Lines throws on a null last row).
             string[] Lines = new string[20];
             Lines[0] = "Sending the Bootstraper...";
 
             Invoke((Action)(() => { toolStripStatusLabel2.Text = "Sending the Bootstraper..."; }));
             for (FortIndx = 1; FortIndx < Lines.Length; ++FortIndx)
             {
-                Lines[FortIndx] = null;
+                Lines[FortIndx] = "";
             }
             for (linesCounter = 0; linesCounter < BootLoaderLines.Length; ++linesCounter)
             {
