@@ -5,6 +5,7 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.IO;
 using System.Linq;
 using System.Text;
 
@@ -15,6 +16,7 @@ namespace NanoMICStandIn
 		Func<byte[], byte[]> updater;	// what the encoder speaks instead of NCP; null = NCP
 		Bootstrapper bootstrapper;
 		BootMonitor monitor;			// kept, as its flash is, across power cycles
+		public string FlashFile;		// where the encoder's flash is written out after each update write
 
 		/// <summary>B0 1C chk (FW 3.x) or B0 1C 01 02 03 04 chk (QuadRaw): answers, then leaves NCP.</summary>
 		byte[] EnterUpdate(byte[] q)
@@ -23,9 +25,9 @@ namespace NanoMICStandIn
 			if (quadRaw ? q.Length != 7 || q[2] != 1 || q[3] != 2 || q[4] != 3 || q[5] != 4 : q.Length != 3)
 				return Refuse();
 			if (quadRaw)
-				updater = (monitor ??= new BootMonitor(0x400E0740, 0x289B09E0, 0x20000800, 0x20004000, 0x1000, true)).Receive;
+				updater = (monitor ??= new BootMonitor(0x400E0740, 0x289B09E0, 0x20000800, 0x20004000, 0x1000, true) { FlashFile = FlashFile }).Receive;
 			else
-				updater = (bootstrapper ??= new Bootstrapper()).Receive;
+				updater = (bootstrapper ??= new Bootstrapper { FlashFile = FlashFile }).Receive;
 			return Frame(0x1C);
 		}
 	}
@@ -35,6 +37,9 @@ namespace NanoMICStandIn
 		readonly Dictionary<uint, ushort> words = new Dictionary<uint, ushort>();
 		readonly StringBuilder record = new StringBuilder();
 		string verified;	// the words a verify record asked for, sent after the NUL that ends it
+		public string FlashFile;
+
+		ushort Word(uint address) => words.TryGetValue(address, out ushort w) ? w : (ushort)0xFFFF;
 
 		public byte[] Receive(byte[] data)
 		{
@@ -85,7 +90,7 @@ namespace NanoMICStandIn
 				{
 					uint from = Convert.ToUInt32(data.Substring(0, 8), 16);
 					int count = Convert.ToInt32(data.Substring(8, 4), 16);
-					verified = string.Concat(Enumerable.Range(0, count).Select(i => (words.TryGetValue(from + (uint)i, out ushort w) ? w : 0xFFFF).ToString("X4")));
+					verified = string.Concat(Enumerable.Range(0, count).Select(i => Word(from + (uint)i).ToString("X4")));
 				}
 				else if (address == 0xFFFD)
 					words.Clear();
@@ -93,6 +98,9 @@ namespace NanoMICStandIn
 			}
 			for (int i = 0; i + 4 <= data.Length; i += 4)
 				words[address + (uint)i / 4] = Convert.ToUInt16(data.Substring(i, 4), 16);
+			// The flash as written: each word big-endian at twice its address, unwritten words erased (FFFF).
+			if (FlashFile != null && words.Count > 0)
+				File.WriteAllBytes(FlashFile, Enumerable.Range(0, (int)words.Keys.Max() + 1).SelectMany(a => new[] { (byte)(Word((uint)a) >> 8), (byte)Word((uint)a) }).ToArray());
 		}
 	}
 }

@@ -85,7 +85,7 @@ namespace NanoMICStandIn
 				return 2;
 			}
 
-			var encoder = new Encoder(profile, speed) { FailStep = failStep, FailStatus = failStatus };
+			var encoder = new Encoder(profile, speed) { FailStep = failStep, FailStatus = failStatus, FlashFile = flashFile };
 			encoder.SetCondition(error);
 			var box = new Box(encoder, blueBox) { Verbose = verbose, FlashFile = flashFile };
 
