@@ -9,7 +9,8 @@ namespace QuateTec.Tests
 {
     /// <summary>
     /// A user at the screen: every message box that opens is noted as "title: text" and answered with its first button
-    /// (OK, Yes); every other window that is open is shown to <see cref="Hand"/> at each look, ten times a second.
+    /// (OK, Yes); a password dialog that shows its password gets it typed in; every other window that is open is shown to
+    /// <see cref="Hand"/> at each look, ten times a second.
     /// </summary>
     sealed class User : IDisposable
     {
@@ -31,7 +32,15 @@ namespace QuateTec.Tests
         {
             foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
             {
-                if (form.GetType() != Box)
+                if (form is EnterRandomPassword_Form password)
+                {
+                    if (password.Visible && answered.Add(password))
+                    {
+                        Ui.Field<TextBox>(password, "textBoxPassword").Text = Ui.Field<Label>(password, "labelPassword").Text.Split(' ').Last();
+                        Ui.Field<Button>(password, "buttonOK").PerformClick();
+                    }
+                }
+                else if (form.GetType() != Box)
                     Hand?.Invoke(form);
                 else if (form.Visible && answered.Add(form))
                 {
@@ -69,6 +78,10 @@ namespace QuateTec.Tests
         public string Status => Get<ToolStripStatusLabel>("toolStripStatusLabel1").Text;
 
         public void Click(string button) => Get<Button>(button).PerformClick();
+
+        /// <summary>Keys pressed on the main window, as its KeyDown sees them.</summary>
+        public void Press(Keys keys) =>
+            typeof(Control).GetMethod("OnKeyDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Form, new object[] { new KeyEventArgs(keys) });
 
         public bool WaitFor(Func<bool> condition, int milliseconds = 30000) => Ui.PumpUntil(condition, milliseconds);
 

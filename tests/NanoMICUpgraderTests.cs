@@ -59,6 +59,9 @@ namespace QuateTec.Tests
                     Assert.Contains("Found NanoMIC on boot mode" + Environment.NewLine + "Chip ID is matching", log.Text);
                     Assert.Contains("Binaries are equal" + Environment.NewLine, log.Text);
                     Assert.EndsWith("Finished." + Environment.NewLine + "!!! REBOOT THE NANOMIC !!!" + Environment.NewLine, log.Text);
+
+                    Ui.Field<Button>(form, "button1").PerformClick();
+                    Assert.Equal("", log.Text);
                 }
                 Assert.Equal(firmware, File.ReadAllBytes(flash));
             }
