@@ -504,6 +504,7 @@ namespace QuateTec
                                 break;
                             }
 
+                            CustomerCfg_ToolStripMenuItem_Click(null, EventArgs.Empty);
                             break;
                         }
 
@@ -776,27 +777,29 @@ namespace QuateTec
                     _CustomerCfg_ToolStripMenuItem = new ToolStripMenuItem("Evaluation Encoder Options");
                     // The item is created on every connect. ReconnectButton_Click removes it on
                     // disconnect, so only one copy is in the menu.
-                    _CustomerCfg_ToolStripMenuItem.Click += delegate (object s, EventArgs args)
-                    {
-                        SampleTimer.Stop();
-                        // Sampling pauses for one timer interval so that a tick already in
-                        // progress can finish before the dialog uses the encoder.
-                        System.Threading.Thread.Sleep(SampleTimer.Interval);
-
-                        using (FormCustomConfig form = new FormCustomConfig(Encoder))
-                        {                                   
-                            form.ShowDialog();
-                            UpdateMainForm();
-                        }
-
-                        SampleTimer.Start();
-                    };
+                    _CustomerCfg_ToolStripMenuItem.Click += CustomerCfg_ToolStripMenuItem_Click;
                     this.toolsToolStripMenuItem.DropDownItems.Add(_CustomerCfg_ToolStripMenuItem);
                 }
                 #endregion
 
             // Sampling starts only on the successful path. Every early return above leaves the
             // timer stopped.
+            SampleTimer.Start();
+        }
+
+        private void CustomerCfg_ToolStripMenuItem_Click(object s, EventArgs args)
+        {
+            SampleTimer.Stop();
+            // Sampling pauses for one timer interval so that a tick already in
+            // progress can finish before the dialog uses the encoder.
+            System.Threading.Thread.Sleep(SampleTimer.Interval);
+
+            using (FormCustomConfig form = new FormCustomConfig(Encoder))
+            {                                   
+                form.ShowDialog();
+                UpdateMainForm();
+            }
+
             SampleTimer.Start();
         }
 
