@@ -70,6 +70,10 @@ namespace QuateTec.Tests
 
         public void Click(string button) => Get<Button>(button).PerformClick();
 
+        /// <summary>Keys pressed on the main window, as its KeyDown sees them.</summary>
+        public void Press(Keys keys) =>
+            typeof(Control).GetMethod("OnKeyDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Form, new object[] { new KeyEventArgs(keys) });
+
         public bool WaitFor(Func<bool> condition, int milliseconds = 30000) => Ui.PumpUntil(condition, milliseconds);
 
         /// <summary>Waits until the box on the given port is in the connections list and the encoder on it is connected.</summary>
@@ -77,6 +81,39 @@ namespace QuateTec.Tests
             WaitFor(() => Status == "Encoder detected on " + Description(device) + ". SETUP MODE" && Get<Timer>("SampleTimer").Enabled);
 
         public static string Description(StandIn device, string box = "NanoMIC") => box + " (" + device.PortName + ")";
+
+        /// <summary>Opens a dialog through the main window (<paramref name="open"/> returns when it closes) and lets
+        /// <paramref name="use"/> work it once it shows, then closes it. The dialog is worked outside the user's look, so
+        /// that the user answers the message boxes it raises.</summary>
+        public void Use<T>(Action open, Action<T> use) where T : Form
+        {
+            bool used = false;
+            Exception failure = null;
+            User.Hand = form =>
+            {
+                if (used || !(form is T dialog) || !dialog.Visible)
+                    return;
+                used = true;
+                dialog.BeginInvoke(new Action(() =>
+                {
+                    try
+                    {
+                        use(dialog);
+                    }
+                    catch (Exception e)
+                    {
+                        failure = e;
+                    }
+                    dialog.Close();
+                }));
+            };
+            open();
+            User.Hand = null;
+            if (failure != null)
+                throw new Exception("in " + typeof(T).Name, failure);
+            if (!used)
+                throw new Exception(typeof(T).Name + " did not show");
+        }
 
         public void Dispose()
         {
