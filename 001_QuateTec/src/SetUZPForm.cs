@@ -35,12 +35,10 @@ namespace QuateTec
         {
             Position__timer.Stop();
             int Counts;
-            byte[] UZP;
             // The position counts from the present zero point, so the new zero point is the one
             // stored now moved on by the present position, within one turn.
             if (Encoder.ReadAbsolutePosition(out Counts) &&
-                Encoder.ReadParameter(Parameter.UZP, out UZP) &&
-                Encoder.SetParametersToFlashAndRAM(Parameter.UZP, (int)((BitConverter.ToUInt32(UZP, 0) + (long)Counts) % Encoder.ResolutionInHumanTerms)))
+                Encoder.SetParametersToFlashAndRAM(Parameter.UZP, (int)((Encoder.UZP + (long)Counts) % Encoder.ResolutionInHumanTerms)))
             {
                 DialogResult = DialogResult.OK;
                 return;
