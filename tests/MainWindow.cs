@@ -91,6 +91,39 @@ namespace QuateTec.Tests
 
         public static string Description(StandIn device, string box = "NanoMIC") => box + " (" + device.PortName + ")";
 
+        /// <summary>Opens a dialog through the main window (<paramref name="open"/> returns when it closes) and lets
+        /// <paramref name="use"/> work it once it shows, then closes it. The dialog is worked outside the user's look, so
+        /// that the user answers the message boxes it raises.</summary>
+        public void Use<T>(Action open, Action<T> use) where T : Form
+        {
+            bool used = false;
+            Exception failure = null;
+            User.Hand = form =>
+            {
+                if (used || !(form is T dialog) || !dialog.Visible)
+                    return;
+                used = true;
+                dialog.BeginInvoke(new Action(() =>
+                {
+                    try
+                    {
+                        use(dialog);
+                    }
+                    catch (Exception e)
+                    {
+                        failure = e;
+                    }
+                    dialog.Close();
+                }));
+            };
+            open();
+            User.Hand = null;
+            if (failure != null)
+                throw new Exception("in " + typeof(T).Name, failure);
+            if (!used)
+                throw new Exception(typeof(T).Name + " did not show");
+        }
+
         public void Dispose()
         {
             Form.Close();
