@@ -21,6 +21,8 @@ namespace QuateTec.Tests
         readonly HashSet<Form> answered = new HashSet<Form>();
         public readonly List<string> Boxes = new List<string>();
         public Action<Form> Hand;
+        /// <summary>Given a box as "title: text", the button to answer it with ("No", "Cancel"); null: the first.</summary>
+        public Func<string, string> Answer;
 
         public User()
         {
@@ -45,7 +47,8 @@ namespace QuateTec.Tests
                 else if (form.Visible && answered.Add(form))
                 {
                     Boxes.Add(form.Text + ": " + BoxText.GetValue(form));
-                    form.Controls.OfType<Button>().OrderBy(b => b.Left).First().PerformClick();
+                    string answer = Answer?.Invoke(Boxes.Last());
+                    form.Controls.OfType<Button>().OrderBy(b => b.Left).First(b => answer == null || b.Text.Replace("&", "") == answer).PerformClick();
                 }
             }
         }
