@@ -9,7 +9,8 @@ namespace QuateTec.Tests
 {
     /// <summary>
     /// A user at the screen: every message box that opens is noted as "title: text" and answered with its first button
-    /// (OK, Yes); every other window that is open is shown to <see cref="Hand"/> at each look, ten times a second.
+    /// (OK, Yes); a password dialog that shows its password gets it typed in; every other window that is open is shown to
+    /// <see cref="Hand"/> at each look, ten times a second.
     /// </summary>
     sealed class User : IDisposable
     {
@@ -33,7 +34,15 @@ namespace QuateTec.Tests
         {
             foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
             {
-                if (form.GetType() != Box)
+                if (form is EnterRandomPassword_Form password)
+                {
+                    if (password.Visible && answered.Add(password))
+                    {
+                        Ui.Field<TextBox>(password, "textBoxPassword").Text = Ui.Field<Label>(password, "labelPassword").Text.Split(' ').Last();
+                        Ui.Field<Button>(password, "buttonOK").PerformClick();
+                    }
+                }
+                else if (form.GetType() != Box)
                     Hand?.Invoke(form);
                 else if (form.Visible && answered.Add(form))
                 {
@@ -84,6 +93,39 @@ namespace QuateTec.Tests
             WaitFor(() => Status == "Encoder detected on " + Description(device) + ". SETUP MODE" && Get<Timer>("SampleTimer").Enabled);
 
         public static string Description(StandIn device, string box = "NanoMIC") => box + " (" + device.PortName + ")";
+
+        /// <summary>Opens a dialog through the main window (<paramref name="open"/> returns when it closes) and lets
+        /// <paramref name="use"/> work it once it shows, then closes it. The dialog is worked outside the user's look, so
+        /// that the user answers the message boxes it raises.</summary>
+        public void Use<T>(Action open, Action<T> use) where T : Form
+        {
+            bool used = false;
+            Exception failure = null;
+            User.Hand = form =>
+            {
+                if (used || !(form is T dialog) || !dialog.Visible)
+                    return;
+                used = true;
+                dialog.BeginInvoke(new Action(() =>
+                {
+                    try
+                    {
+                        use(dialog);
+                    }
+                    catch (Exception e)
+                    {
+                        failure = e;
+                    }
+                    dialog.Close();
+                }));
+            };
+            open();
+            User.Hand = null;
+            if (failure != null)
+                throw new Exception("in " + typeof(T).Name, failure);
+            if (!used)
+                throw new Exception(typeof(T).Name + " did not show");
+        }
 
         public void Dispose()
         {
