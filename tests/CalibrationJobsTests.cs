@@ -523,15 +523,7 @@ namespace QuateTec.Tests
                 var item = window.Get<ToolStripMenuItem>("restoreFactorySettingsToolStripMenuItem");
                 Assert.False(item.Available);
 
-                // The password that the dialog shows, typed in.
-                window.User.Hand = form =>
-                {
-                    if (form is EnterRandomPassword_Form && form.Visible)
-                    {
-                        C<TextBox>(form, "textBoxPassword").Text = Label(form, "labelPassword").Split(' ').Last();
-                        Press(C<Button>(form, "buttonOK"));
-                    }
-                };
+                // The user types in the password that the dialog shows.
                 window.Press(Keys.Control | Keys.Alt | Keys.R);
                 Assert.True(item.Available && item.Enabled);
 
