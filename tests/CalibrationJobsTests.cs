@@ -416,7 +416,10 @@ namespace QuateTec.Tests
                 System.Threading.Thread.Sleep(1000);
                 window.User.Answer = null;
                 item.PerformClick();
-                Assert.Equal(2, Directory.GetFiles(Application.LocalUserAppDataPath, "*.dmp").Except(before).Count());
+                string[] dumps = Directory.GetFiles(Application.LocalUserAppDataPath, "*.dmp").Except(before).ToArray();
+                foreach (string dump in dumps)
+                    File.Delete(dump);
+                Assert.Equal(2, dumps.Length);
                 Assert.True(window.WaitFor(() => Shown().Contains(Application.LocalUserAppDataPath), 5000));
                 Assert.Single(Shown());
                 Assert.True(window.Get<Timer>("SampleTimer").Enabled);
