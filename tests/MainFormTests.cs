@@ -1,5 +1,4 @@
 using System;
-using System.Diagnostics;
 using System.Globalization;
 using System.IO;
 using System.Linq;
@@ -27,16 +26,12 @@ namespace QuateTec.Tests
             string title = null, status = null;
             string[] menus = null, file = null, tools = null;
             int identifierLines = 0;
-            string shot = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "MainWindow.png");
-            File.Delete(shot);
             MainForm main = null;
-            int looks = 0;
             using (var user = new User())
             {
-                // The hand waits a second after the window shows, so that it has been drawn for the screenshot.
                 user.Hand = form =>
                 {
-                    if (main != null || !(form is MainForm) || !form.Visible || ++looks < 10)
+                    if (main != null || !(form is MainForm) || !form.Visible)
                         return;
                     main = (MainForm)form;
                     title = main.Text;
@@ -45,7 +40,6 @@ namespace QuateTec.Tests
                     file = Menu(Ui.Field<ToolStripMenuItem>(main, "fileToolStripMenuItem"));
                     tools = Menu(Ui.Field<ToolStripMenuItem>(main, "toolsToolStripMenuItem"));
                     identifierLines = Ui.Field<string[]>(main, "IdentifierFileLines").Length;
-                    Process.Start("import", "-window root \"" + shot + "\"").WaitForExit();
                     main.Close();
                 };
                 Run();
@@ -59,7 +53,6 @@ namespace QuateTec.Tests
             Assert.Equal("No Encoder connected. Connect an Encoder and press \"Connect\" button.", status);
             Assert.True(identifierLines > 0);
             Assert.False(File.Exists(Path.Combine(Application.LocalUserAppDataPath, "tmp.txt")));
-            Assert.True(File.Exists(shot));
         }
 
         [Fact]
@@ -201,6 +194,16 @@ namespace QuateTec.Tests
                 Assert.True(window.WaitForSetupMode(device));
                 window.Click("ReconnectButton");
                 Assert.True(window.WaitFor(() => window.Get<GroupBox>("Encoder_Mode__groupBox").Enabled));
+                if (crc)
+                {
+                    // A clock and an interval chosen before the first connect: the minimum is the FW 7 one,
+                    // 24 bits at 1.5 MHz in 16.3 us and 14 us of delay.
+                    var interval = window.Get<NumericUpDown>("Operational_Mode__SSi_timeinterval__numericUpDown");
+                    window.Get<ComboBox>("Operational_Mode__Clock_Frequency__comboBox").SelectedItem = "1.5";
+                    Assert.Equal((25m, 30m), (interval.Minimum, interval.Value));
+                    interval.UpButton();
+                    Assert.Equal(31m, interval.Value);
+                }
 
                 window.Click("Operational_Mode__Start__button");
                 Assert.Equal(("OPERATIONAL MODE", protocol, "Disconnect"), (window.Status, window.Text("label_ProtocolType_Value"), window.Text("Operational_Mode__Start__button")));
@@ -222,6 +225,32 @@ namespace QuateTec.Tests
                 window.Click("Operational_Mode__Start__button");
                 Assert.Equal("Connect \nOperational Mode", window.Text("Operational_Mode__Start__button"));
                 Assert.False(window.Get<Timer>("Operational_Mode__timer").Enabled);
+                Assert.Empty(window.User.Boxes);
+            }
+        }
+
+        [Fact]
+        public void Operational_mode_reads_with_the_protocol_applied_in_the_evaluation_options()
+        {
+            using (var device = new StandIn(66, "--profile 4.5"))
+            using (var window = new MainWindow())
+            {
+                Assert.True(window.WaitForSetupMode(device));
+                var item = window.Get<ToolStripMenuItem>("toolsToolStripMenuItem").DropDownItems.Cast<ToolStripItem>().Single(i => i.Text == "Evaluation Encoder Options");
+                window.Use<FormCustomConfig>(item.PerformClick, options =>
+                {
+                    Ui.Field<ComboBox>(options, "Resolution_Bit__comboBox").SelectedItem = 20;
+                    Ui.Field<RadioButton>(options, "BiSS__radioButton").Checked = true;
+                    Ui.Field<Button>(options, "Apply__button").PerformClick();
+                });
+                window.Click("ReconnectButton");
+                Assert.True(window.WaitFor(() => window.Get<GroupBox>("Encoder_Mode__groupBox").Enabled));
+                device.Send("angle 270.5");
+
+                window.Click("Operational_Mode__Start__button");
+                Assert.Equal("BiSS", window.Text("label_ProtocolType_Value"));
+                Assert.True(window.WaitFor(() => window.Text("AbsPosCountsLabel") != ""));
+                Assert.Equal(("787888", "Green"), (window.Text("AbsPosCountsLabel"), window.Get<PictureBox>("pictureBox_BISS_CRC").Tag));
                 Assert.Empty(window.User.Boxes);
             }
         }

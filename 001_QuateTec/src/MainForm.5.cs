@@ -27,7 +27,7 @@ namespace QuateTec
 
             // Recompute the minimum whenever the clock changes, because a slower clock needs a
             // longer interval for the same number of bits.
-            uint minimal_COM_TimeoutInterval_uSec = Calculate_Minimal_SSi_Time_Interval__uSec(Clock_Frequency__Hz, Message_Length_in_bits, Encoder.FirmwareVersion);
+            uint minimal_COM_TimeoutInterval_uSec = Calculate_Minimal_SSi_Time_Interval__uSec(Clock_Frequency__Hz, Message_Length_in_bits, _Operational_Mode__FirmwareVersion);
 
             // The lower limit sits 5 µs below the computed minimum. The user can go slightly under
             // it and see the red warning from the ValueChanged handler, instead of being
@@ -60,7 +60,7 @@ namespace QuateTec
             uint Clock_Frequency__Hz = Functions.DoubleToNearestUnsignedInt(1000000 * Convert.ToDouble(Operational_Mode__Clock_Frequency__comboBox.Text));
             byte Message_Length_in_bits = Calculate_Message_Length_In_Bits();
 
-            uint minimal_COM_TimeoutInterval_uSec = Calculate_Minimal_SSi_Time_Interval__uSec(Clock_Frequency__Hz, Message_Length_in_bits, Encoder.FirmwareVersion);
+            uint minimal_COM_TimeoutInterval_uSec = Calculate_Minimal_SSi_Time_Interval__uSec(Clock_Frequency__Hz, Message_Length_in_bits, _Operational_Mode__FirmwareVersion);
 
             // Red marks an interval shorter than the message needs at the current clock. The value
             // is still accepted.
@@ -288,9 +288,6 @@ namespace QuateTec
 
             // Encoder is not connected IN OPERTIONAL MODE
 
-            _SSI_ResolutionInHumanTerms = (uint)(2 << OperationalModeConfigData.Resolution_bits - 1);
-            _Operational_Mode__Protocol = (Constants.PROTOCOLS)(uint)OperationalModeConfigData.EncoderProtocol;
-
             // Setup-mode sampling is stopped so the two timers never share the adapter.
             SampleTimer.Stop();
 
@@ -326,6 +323,8 @@ namespace QuateTec
             // Encoder.FirmwareVersion and the form data, and then switches encoder power off. Each
             // Configure_* method powers the encoder back on.
             getDisplayDataByNCP();
+            _SSI_ResolutionInHumanTerms = (uint)(2 << OperationalModeConfigData.Resolution_bits - 1);
+            _Operational_Mode__Protocol = (Constants.PROTOCOLS)(uint)OperationalModeConfigData.EncoderProtocol;
             switch (_Operational_Mode__Protocol)
             {
                 case Constants.PROTOCOLS.SSi:

@@ -80,6 +80,8 @@ namespace QuateTec
         private uint _SSI_ResolutionInHumanTerms = 0;
 
         private Constants.PROTOCOLS _Operational_Mode__Protocol;
+        // The firmware of the encoder the clock and interval controls were shown for; they stay after Disconnect drops Encoder.
+        private double _Operational_Mode__FirmwareVersion;
         private BiSS _BiSS = null;
         private SSi_CRC _SSi_CRC = null;
 
@@ -750,6 +752,7 @@ namespace QuateTec
                     if (_NanoMIC != null && (int)Encoder.FirmwareVersion == 7 && (Constants.PROTOCOLS)Encoder.Protocol != Constants.PROTOCOLS.SSi)
                     {
                         nanomic_connected = true;
+                        _Operational_Mode__FirmwareVersion = Encoder.FirmwareVersion;
                         // The loop steps by a double, so accumulated error decides whether 5.0 is
                         // reached. N1 formatting hides the drift in the text, for example "0.1" to
                         // "4.9" or "5.0".
