@@ -18,7 +18,7 @@ namespace QuateTec.Tests
         static readonly FieldInfo BoxText = Box.GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
 
         readonly Timer timer = new Timer { Interval = 100 };
-        readonly HashSet<Form> answered = new HashSet<Form>();
+        readonly Dictionary<Form, string> answers = new Dictionary<Form, string>();
         public readonly List<string> Boxes = new List<string>();
         public Action<Form> Hand;
         /// <summary>Given a box as "title: text", the button to answer it with ("No", "Cancel"); null: the first.</summary>
@@ -30,13 +30,15 @@ namespace QuateTec.Tests
             timer.Start();
         }
 
+        /// <remarks>Mono drops a click on a dialog that another modal dialog stands over (its forms are disabled): a
+        /// dialog is answered again at each look while it stays open, and a box is noted and asked of Answer once.</remarks>
         void Look()
         {
             foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
             {
                 if (form is EnterRandomPassword_Form password)
                 {
-                    if (password.Visible && answered.Add(password))
+                    if (password.Visible)
                     {
                         Ui.Field<TextBox>(password, "textBoxPassword").Text = Ui.Field<Label>(password, "labelPassword").Text.Split(' ').Last();
                         Ui.Field<Button>(password, "buttonOK").PerformClick();
@@ -44,10 +46,13 @@ namespace QuateTec.Tests
                 }
                 else if (form.GetType() != Box)
                     Hand?.Invoke(form);
-                else if (form.Visible && answered.Add(form))
+                else if (form.Visible)
                 {
-                    Boxes.Add(form.Text + ": " + BoxText.GetValue(form));
-                    string answer = Answer?.Invoke(Boxes.Last());
+                    if (!answers.TryGetValue(form, out string answer))
+                    {
+                        Boxes.Add(form.Text + ": " + BoxText.GetValue(form));
+                        answers[form] = answer = Answer?.Invoke(Boxes.Last());
+                    }
                     form.Controls.OfType<Button>().OrderBy(b => b.Left).First(b => answer == null || b.Text.Replace("&", "") == answer).PerformClick();
                 }
             }
