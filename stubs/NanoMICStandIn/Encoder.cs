@@ -117,8 +117,10 @@ namespace NanoMICStandIn
 		double ElectricalAngle(int ch) => ElectricalAngle(ch, Theta);
 		double ElectricalAngle(int ch, double theta) => Mod(theta * ram[EcrRegister[ch]], 360);
 
+		/// <summary>Sine then cosine of a channel, both at one shaft angle, as the encoder samples them.</summary>
+		byte[] SineCosine(int ch) { double theta = Theta; return Join(Be(Signal(ch, false, theta), 2), Be(Signal(ch, true, theta), 2)); }
+
 		/// <summary>Sine or cosine of a channel: the physical offset plus the amplitude its potentiometer sets.</summary>
-		short Signal(int ch, bool cosine) => Signal(ch, cosine, Theta);
 		short Signal(int ch, bool cosine, double theta)
 		{
 			double amplitude = Profile.Amplitude * (0.5 + (double)wiper[ch] / Profile.PotMax);
@@ -188,7 +190,7 @@ namespace NanoMICStandIn
 				case 0x02:	// electrical angle of the selected channel
 					return n == 3 ? Frame(cmd, Be((long)(ElectricalAngle(channel) / 360 * Profile.EA), 2)) : Refuse();
 				case 0x03:	// sine and cosine of the selected channel
-					return n == 3 ? Frame(cmd, Join(Be(Signal(channel, false), 2), Be(Signal(channel, true), 2))) : Refuse();
+					return n == 3 ? Frame(cmd, SineCosine(channel)) : Refuse();
 				case 0x04:	// NM algorithm: the fine period the shaft is in
 					return n == 3 ? Frame(cmd, Be((long)(Mod(Theta, 360) * ram[5] / 360), 2)) : Refuse();
 				case 0x05:	// coarse
@@ -295,7 +297,7 @@ namespace NanoMICStandIn
 				case 0x27:	// one sample: sine, cosine, position (full multi-turn position when that is on), error flags
 					if (n != 3 || !Profile.Sample27)
 						return Refuse();
-					return Frame(cmd, Join(Be(Signal(channel, false), 2), Be(Signal(channel, true), 2), Be(Position(true), 4), Be(Flags, 3)));
+					return Frame(cmd, Join(SineCosine(channel), Be(Position(true), 4), Be(Flags, 3)));
 				case 0x28:	// potentiometer range and step
 					return n == 3 && Profile.PotResolution ? Frame(cmd, Profile.PotMax, Profile.PotStep) : Refuse();
 			}
