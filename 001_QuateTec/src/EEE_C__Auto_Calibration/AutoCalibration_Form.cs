@@ -451,6 +451,7 @@ namespace QuateTec.EEE_C__Auto_Calibration
                 }
 
                 System.Threading.Thread.Sleep(_Polling_Frequency);
+                Application.DoEvents();
             }
 
             /*
