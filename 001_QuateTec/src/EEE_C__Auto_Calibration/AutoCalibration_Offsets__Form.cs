@@ -118,13 +118,15 @@ namespace QuateTec.EEE_C__Auto_Calibration
             Double Max_Y;
             if (_Display_In_mV)
             {
-                Max_X = Functions.cnt_2_mV(Convert.ToDouble(X.Max()), _K);
-                Max_Y = Functions.cnt_2_mV(Convert.ToDouble(Y.Max()), _K);
+                Max_X = Math.Max(Math.Abs(Functions.cnt_2_mV(Convert.ToDouble(X.Max()), _K)),
+                                 Math.Abs(Functions.cnt_2_mV(Convert.ToDouble(X.Min()), _K)));
+                Max_Y = Math.Max(Math.Abs(Functions.cnt_2_mV(Convert.ToDouble(Y.Max()), _K)),
+                                 Math.Abs(Functions.cnt_2_mV(Convert.ToDouble(Y.Min()), _K)));
             }
             else
             {
-                Max_X = Convert.ToDouble(X.Max());
-                Max_Y = Convert.ToDouble(Y.Max());
+                Max_X = Math.Max(Math.Abs(Convert.ToDouble(X.Max())), Math.Abs(Convert.ToDouble(X.Min())));
+                Max_Y = Math.Max(Math.Abs(Convert.ToDouble(Y.Max())), Math.Abs(Convert.ToDouble(Y.Min())));
             }
 
             // The range is symmetric about the origin so the circles stay centred: maxima of 900
