@@ -157,7 +157,7 @@ namespace QuateTec
             {
                 foreach (string Filter_File in Filter_Files)
                 {
-                    using (FileStream R = new FileStream(Filter_File, FileMode.Open))
+                    using (FileStream R = new FileStream(Filter_File, FileMode.Open, FileAccess.Read))
                     {
                         XmlSerializer XmlSerializer = new XmlSerializer(typeof(Low_Pass_Filters));
                         using (StreamReader Reader = new StreamReader(R))
@@ -231,8 +231,9 @@ namespace QuateTec
                 }
             }
 
-            // Embedded_Filters is null when no embedded preset has this working frequency, and the
-            // query then throws on enumeration.
+            // Embedded_Filters is null when no embedded preset has this working frequency, and
+            // there is then nothing more to search.
+            if (Embedded_Filters == null) return null; // not found
             var result1 = from p in Embedded_Filters
                           where p.Get_Coefficients().SequenceEqual(Actual_Encoder_Coefficients)
                           select p;
