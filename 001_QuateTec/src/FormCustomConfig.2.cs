@@ -884,7 +884,7 @@ namespace QuateTec
                         MultiTurn_Cfg multiTurn_Configuration = new MultiTurn_Cfg(MULTITURN_FLAGS);
                         uint multiTurn_NewValue = 0;
 
-                        if (SW_Multi_turn_Enabled___checkBox.Checked && multiTurn_Configuration.MT_Resolution_bits != turnBits_Desired)
+                        if (SW_Multi_turn_Enabled___checkBox.Checked)
                         {
                             // Enabling writes the global enable bit, the new turn count and the
                             // software shaft-turn bit together.
@@ -1083,7 +1083,7 @@ namespace QuateTec
                         && !(   this._Multi_turn_Supported
                              && (   encoder_multiTurn_Configuration.Value.bit_00__GLOBAL_ENABLE != this.SW_Multi_turn_Enabled___checkBox.Checked
                                  || encoder_multiTurn_Configuration.Value.bit_07__SW_MultiTurn != this.SW_Multi_turn_Enabled___checkBox.Checked
-                                 || encoder_multiTurn_Configuration.Value.MT_Resolution_bits != turnBits_Desired
+                                 || (this.SW_Multi_turn_Enabled___checkBox.Checked && encoder_multiTurn_Configuration.Value.MT_Resolution_bits != turnBits_Desired)
                                 )
                             )
                         && !(   this._ExitationsFrequency_Supported
@@ -1408,7 +1408,7 @@ namespace QuateTec
                 return;
             }
 
-            if (this.Filter__multiColumnComboBox.SelectedIndex > 0) // If not the first index - 'Default'
+            if (this.Filter__multiColumnComboBox.SelectedIndex > 0 || (this.Filter__multiColumnComboBox.SelectedIndex == 0 && this.WorkingFrequency__comboBox.Text != str_35)) // If not 'Default' (first index at 35 kHz only)
             {
                 // Create the filter
                 Filters.Filter selectedFilter = (Filters.Filter)this.Filter__multiColumnComboBox.SelectedItem;
