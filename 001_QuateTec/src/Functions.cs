@@ -433,7 +433,7 @@ namespace QuateTec
 
         internal static void Create_Log(String File_name, StringBuilder SB)
         {
-            using (System.IO.FileStream fs = new System.IO.FileStream(File_name, System.IO.FileMode.OpenOrCreate, System.IO.FileAccess.Write))
+            using (System.IO.FileStream fs = new System.IO.FileStream(File_name, System.IO.FileMode.Create, System.IO.FileAccess.Write))
             {
                 using (System.IO.BufferedStream bs = new System.IO.BufferedStream(fs))
                 { 
