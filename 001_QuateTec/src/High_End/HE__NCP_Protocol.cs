@@ -411,6 +411,9 @@ namespace High_End
 			Fine_Harmonic__IntPtr    = Marshal.AllocHGlobal (Size_Of_Any_Harmonic__In_Bytes);
 			Medium_Harmonic__IntPtr = Marshal.AllocHGlobal (Size_Of_Any_Harmonic__In_Bytes);
 			Coarse_Harmonic__IntPtr = Marshal.AllocHGlobal (Size_Of_Any_Harmonic__In_Bytes);
+			Marshal.Copy (Fine_Harmonic, 0, Fine_Harmonic__IntPtr, HARMONIC_X * HARMONIC_Y);
+			Marshal.Copy (Medium_Harmonic, 0, Medium_Harmonic__IntPtr, HARMONIC_X * HARMONIC_Y);
+			Marshal.Copy (Coarse_Harmonic, 0, Coarse_Harmonic__IntPtr, HARMONIC_X * HARMONIC_Y);
 			// <=
 
 			// => marshaling algorithm part
