@@ -660,8 +660,8 @@ namespace QuateTec
             }
 
             // Hardware multi-turn calibration is wrapped in a software reset before and after,
-            // with a 2 s wait and a reconnect each time; if the reset fails, Close is called but
-            // the remaining steps still run in this handler.
+            // with a 2 s wait and a reconnect each time; if a reset fails, Close is called and the
+            // handler returns.
             if (_MultiTurn_Cfg.HasValue && 
                 _MultiTurn_Cfg.Value.bit_00__GLOBAL_ENABLE &&
                 !(_MultiTurn_Cfg.Value.bit_07__SW_MultiTurn.HasValue &&
@@ -675,6 +675,7 @@ namespace QuateTec
                 {
                     MessageBox.Show("Please disconnect and reconnect the encoder then restart the application");
                     Close();
+                    return;
                 }
                 // Wait until encoder is ready
                 Thread.Sleep(2000);
@@ -690,6 +691,7 @@ namespace QuateTec
                 {
                     MessageBox.Show("Please disconnect and reconnect the encoder then restart the application");
                     Close();
+                    return;
                 }
                 // Wait until encoder is ready
                 Thread.Sleep(2000);
@@ -875,6 +877,7 @@ namespace QuateTec
                 {
                     MessageBox.Show("Please disconnect and reconnect the encoder then restart the application");
                     Close();
+                    return;
                 }
                 // Wait until encoder is ready
                 Thread.Sleep(2000);
@@ -890,6 +893,7 @@ namespace QuateTec
                 {
                     MessageBox.Show("Please disconnect and reconnect the encoder then restart the application");
                     Close();
+                    return;
                 }
                 // Wait until encoder is ready
                 Thread.Sleep(2000);
