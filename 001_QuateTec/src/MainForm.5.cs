@@ -352,6 +352,9 @@ namespace QuateTec
                     if(!Operational_Mode__Clock_Frequency__comboBox.Visible)
                     {
                         MessageBox.Show("NOTE:\n\nAt this time, SSi_CRC protocol must be used only with FW 7");
+                        _NanoMIC.setEncoderPower(1);
+                        _EncoderConnected_In_OperationalMode = true;
+                        Operational_Mode__Start__button_Click(sender, e);
                         return;
                     }
                     uint Clock_Frequency = Functions.DoubleToNearestUnsignedInt(1000000 * Convert.ToDouble(Operational_Mode__Clock_Frequency__comboBox.Text));
