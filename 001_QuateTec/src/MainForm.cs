@@ -267,6 +267,7 @@ namespace QuateTec
                         // Sampling is stopped and the worker is drained before the connections are
                         // disposed, so no sample runs against a closed port. DoEvents keeps the
                         // worker's completion event pumping while the loop waits.
+                        Operational_Mode__timer.Stop();
                         SampleTimer.Stop();
                         while (Sample_backgroundWorker.IsBusy)
                         {
@@ -292,6 +293,8 @@ namespace QuateTec
                         Encoder = null;
                         _NanoMIC = null;
                         parentConnection = null;
+                        SetEncoderConnected(false);
+                        ChangeGUIToNoEncoderConnected();
                         this.comboBox_Connections.Text = "";
                         #endregion
                     }
