@@ -62,8 +62,7 @@ namespace QuateTec
             zeroBarTimer.Tick += TimeEventDot;
             zeroBarTimer.Interval = 500;
             this.applyBt.Visible = false; 
-            Thread.Sleep(500);
-            this.StartSampling();
+            this.Shown += (s, e) => this.StartSampling();
         }
 
         #region Menu/Dropdown Control Event Handlers
@@ -171,6 +170,7 @@ namespace QuateTec
 
                         while (true)
                         {
+                            ct.ThrowIfCancellationRequested();
                             /// Read MT position
                             FLOPrefParam__G2_Read_Flag = encoder.ReadAbsolutePosition(out APPosition);
                             int mtPosition;
@@ -232,8 +232,8 @@ namespace QuateTec
                                 apCountesInDegreePrev = apCountesInDegree;
                                 returnStatus = MtStat;
 
-                                // Both checks sit inside the diff != 0 branch, so cancellation is
-                                // noticed only after the shaft moves. ct is the token captured
+                                // These checks sit inside the diff != 0 branch; the token is also
+                                // checked at the start of every sample. ct is the token captured
                                 // when this task started, while cToken is static and may already
                                 // point to a newer source.
                                 if (ct.IsCancellationRequested)
@@ -286,15 +286,21 @@ namespace QuateTec
                             }
                         }));
                     }
-                    catch (Exception)
+                    catch (Exception ex)
                     {
                         // This also catches the three-turn limit thrown by RotateTillZeroPosition
-                        // and any OperationCanceledException. All of them end the pass without a
-                        // message.
+                        // and any OperationCanceledException. A cancellation ends the pass without
+                        // a message; any other failure is reported and closes the form.
                         if (cToken != null)
                         {
                             cToken.Cancel();
                             cToken.Dispose();
+                        }
+                        if (!(ex is OperationCanceledException))
+                        {
+                            CallbackStopElmo?.Invoke();
+                            this.Invoke((MethodInvoker)(() =>
+                            { MessageBox.Show("MTAA Calibration Failed", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error); Close(); }));
                         }
                         //failure
                         return;
