@@ -78,8 +78,9 @@ namespace QuateTec
                     {
                         ((IMIC_Communication)_NanoMIC).CloseConnection();
                         // portName may be null here, either when the description names no COM port
-                        // or when reading it threw.
-                        using (UpgraderForm upgrader = new UpgraderForm(portName, versionInfo.HW_Revision))
+                        // or when reading it threw. versionInfo is null for an unlisted hardware
+                        // revision, and the upgrader then opens without a bundled image.
+                        using (UpgraderForm upgrader = new UpgraderForm(portName, versionInfo?.HW_Revision ?? -1))
                         {
                             upgrader.ShowDialog();
                         }

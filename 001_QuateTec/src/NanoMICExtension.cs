@@ -12,7 +12,8 @@ namespace QuateTec
 		/// <summary>
 		/// Reports SW_UpdateNeeded when the list is empty or the device hardware revision is newer
 		/// than every listed one, No_FW_UpdateNeeded when a matching entry is met, and
-		/// FW_UpdateNeeded otherwise, with found set to that hardware's first entry.
+		/// FW_UpdateNeeded otherwise, with found set to that hardware's first entry, or null when
+		/// none is listed.
 		/// </summary>
 		public static HWVer_FWVer_FwRev_compare IsSupportedVersion(this NanoMIC MICCom, string CompatibilityVersionString, out HWVer_FWVer_FwRev found)
 		{
@@ -66,9 +67,9 @@ namespace QuateTec
 				}
 				else
 				{
-					// Reached only when some entry has the device's hardware revision, so First
-					// cannot throw here; the first such entry is returned even if several exist.
-					found = list.First((HWVer_FWVer_FwRev z) => nanoMicParameters[2].ValueAsInt == z.HW_Revision);
+					// Possibly no entry has the device's hardware revision, and then found stays
+					// null; the first such entry is returned even if several exist.
+					found = list.FirstOrDefault((HWVer_FWVer_FwRev z) => nanoMicParameters[2].ValueAsInt == z.HW_Revision);
 					result = HWVer_FWVer_FwRev_compare.FW_UpdateNeeded;
 				}
 			}
