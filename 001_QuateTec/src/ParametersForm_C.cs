@@ -58,6 +58,7 @@ namespace QuateTec
             if (_Encoder.BITEnabled && _Encoder.SectionTest)
             {
                 ZoneLimit_groupBox.Enabled = true;
+                ZoneLimit_groupBox.Visible = true;
                 // Counts become degrees truncated, not rounded, to two decimals, which matches
                 // DecimalPlaces 2. For example, 1000 counts at a resolution of 4096 gives
                 // 87.890625°, shown as 87.89. Value throws if the result is outside the control's
@@ -394,6 +395,7 @@ namespace QuateTec
             {
                 MessageBox.Show("Error detected.\nPlease reconnect encoder and try again.\nIf problem persists, contact customer support.");
                 this.Close();
+                return;
             }
 
             // 3.3.4 Compute the check sum by using the function(REG_CRC_1)
