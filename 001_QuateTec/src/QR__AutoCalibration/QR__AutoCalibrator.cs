@@ -77,6 +77,8 @@ namespace QuateTec.QR__AutoCalibration
 				UInt32 numOfBytesRead;
 				Byte[] BytesArray;
 				SendSubCommand_0x02(out numOfBytesRead, out BytesArray);
+				if (BytesArray == null)
+					throw new Exception(string.Format("Sub-command 0x02 returned no data at step {0}", step));
 				SubCommand_0x02__Validate_Returned_data(step, BytesArray);
 
 				// Big-endian length, e.g. bytes 00 00 01 2C give 300 payload bytes copied from
@@ -370,9 +372,9 @@ namespace QuateTec.QR__AutoCalibration
 			int EndingLength = 4 * 4;
 			int samplerLth = 2 * shortLen;
 			int Data_lth = calibrationData.Length;
-			// Data shorter than the 16-byte trailer can still pass this check, as with 4 bytes
-			// (-12 % 4 == 0), and then throws when the trailer is read.
-			if ((Data_lth - EndingLength) % (samplerLth) != 0)
+			// Data shorter than the 16-byte trailer is rejected here, since e.g. -12 % 4 == 0 alone
+			// would let it pass.
+			if ((Data_lth < EndingLength) || ((Data_lth - EndingLength) % (samplerLth) != 0))
 			{
 				string Msg = String.Format("Parse_Offsets_Data(): data length {0} - {1} is not multiple to {2}", Data_lth, EndingLength, samplerLth);
 				if (!Alerts__Silent_mode)
