@@ -817,6 +817,9 @@ namespace QuateTec
                     {
                         n = SendWithResponse(3, 3, 100, 10000);
                     }
+                    catch (Exception)
+                    {
+                    }
                     finally
                     {
                         n = SendWithResponse(3, 3, 100, 10000);
