@@ -638,7 +638,7 @@ namespace QuateTec {
       TransmitBuffer[6] = 4;
       TransmitBuffer[T_length - 1] = Buffer_Checksum(TransmitBuffer, T_length - 1);
 
-      SendWithResponse((int)T_length, T_type, 500, 2000);
+      if (false == ParseResponse(SendWithResponse((int)T_length, T_type, 500, 2000)) || !Validate_Response(T_type)) { return; }
 
 
       Clear_TransmitBuffer();
@@ -685,7 +685,7 @@ namespace QuateTec {
       TransmitBuffer[6] = 4;
       TransmitBuffer[7] = Buffer_Checksum(TransmitBuffer, 7);
 
-      SendWithResponse(8, 0x44, 500, 2000);
+      if (false == ParseResponse(SendWithResponse(8, 0x44, 500, 2000)) || !Validate_Response(0x44)) { return; }
 
       const uint BUFFER_LENGTH = 64;
       Byte[] tmpBuff = new byte[BUFFER_LENGTH];
@@ -782,7 +782,7 @@ namespace QuateTec {
       }
 
       Byte_array__2__SubCommand_04_Parameters(arr);
-      SubCommand_04_Parameters__2__Byte_array(Parameters);
+      arr = SubCommand_04_Parameters__2__Byte_array(Parameters);
 
       // clear memory
       Clear_TransmitBuffer();
