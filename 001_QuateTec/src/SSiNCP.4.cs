@@ -1095,6 +1095,7 @@ namespace QuateTec
         }
         catch (Exception)
         {
+          return (false);
         }
         if (ReceiveBuffer[6] != (ReceiveBuffer[0] ^ ReceiveBuffer[1] ^ ReceiveBuffer[2] ^ ReceiveBuffer[3] ^ ReceiveBuffer[4] ^ ReceiveBuffer[5]))
         {
@@ -1155,6 +1156,13 @@ namespace QuateTec
         }
         catch (Exception)
         {
+          return (false);
+        }
+
+        if (!(NumberOfBytesReceived == 7 &&
+             ReceiveBuffer[6] == (ReceiveBuffer[0] ^ ReceiveBuffer[1] ^ ReceiveBuffer[2] ^ ReceiveBuffer[3] ^ ReceiveBuffer[4] ^ ReceiveBuffer[5])))
+        {
+          return (false);
         }
         // Payload bytes 2..5 are the major, minor, revision and build numbers, one byte each, most
         // significant first.
