@@ -1007,7 +1007,7 @@ namespace QuateTec
             // The first pass finds LANLEBEX between medium and coarse from the raw readings. Its
             // before-fix array, overflow flag and iteration count are the results kept.
             CalculateLANLEBEXUsingNM(
-                false,
+                IsEAInCounts,
                 MediumEAValue,
                 CoarseEAValue,
                 out MediumMAOut,
@@ -1045,8 +1045,8 @@ namespace QuateTec
             // medium and coarse indexes, the mechanical angles and the after-fix error. Its LANLEBEX
             // and flags are discarded.
             CalculateLANLEBEXUsingNM(
-                false,
-                MediumEAValue,
+                true,
+                MediumEAValueInElec.Select(v => v / 360.0 * MediumResolution).ToArray(),
                 postLANLEBEXShiftCoarseElectricalAngleInElec,
                 out MediumMAOut,
                 out CoarseMAOut,
