@@ -558,7 +558,7 @@ namespace QuateTec
 		/// </summary>
 		private bool GetCosineDiffOffset()
 		{
-			MessageBox.Show("GetCosineDiffOffset() call", "DEBUG");
+			System.Diagnostics.Debug.WriteLine("GetCosineDiffOffset() call", "DEBUG");
 			Clear_TransmitBuffer();
 			Clear_ReceiveBuffer();
 
