@@ -184,8 +184,8 @@ namespace QuateTec
             TxBuffer = TxBuffer.Concat(new byte[] { LRC }).ToArray();
 
          
-            // The reply array always has bytesToRead bytes, even when the send fails or times out,
-            // so callers never see null or a shorter array.
+            // The reply array always has bytesToRead bytes; when the send fails or times out,
+            // null is returned instead.
             byte[] Response = new byte[bytesToRead];
             try
             {
@@ -193,8 +193,9 @@ namespace QuateTec
             }
             catch (Exception ex)
             {
-                // Errors are shown to the user and swallowed; the caller gets a zero-filled array.
+                // Errors are shown to the user; the caller gets null.
                 MessageBox.Show(ex.Message);
+                return null;
             }
             return Response;
         }
