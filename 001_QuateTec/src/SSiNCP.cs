@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Net;
 using System.Text;
@@ -325,12 +326,11 @@ namespace QuateTec
 			// so the separate revision read below is skipped.
 			if (firmwareVersion >= 4.5 && firmwareVersion < 5)
 			{
-				encounteredProblem = GetExtendedFirmwareVersion();
-				if (encounteredProblem)
+				if (GetExtendedFirmwareVersion())
 				{
 					if (FirmwareRevisionVersionNumber.HasValue)
 					{
-						firmwareVersion = Convert.ToDouble(string.Format("{0}.{1}", FirmwareMajorVersionNumber, FirmwareMinorVersionNumber));
+						firmwareVersion = Convert.ToDouble(string.Format(CultureInfo.InvariantCulture, "{0}.{1}", FirmwareMajorVersionNumber, FirmwareMinorVersionNumber), CultureInfo.InvariantCulture);
 						firmwareRevision = FirmwareRevisionVersionNumber.Value;
 					}
 				}
