@@ -284,6 +284,11 @@ namespace QuateTec
                 Potentiometer_groupBox.Visible = false;
 
                 this.Height -= Potentiometer_groupBox.Height;
+
+                // Enable Ctrl+Alt+P, to
+                //       allow show digital potentiometer manually
+                //
+                KeyPreview = true;
             }
         }
 
@@ -1010,7 +1015,7 @@ namespace QuateTec
             {
                 string Message_Caption = "Fine digital potentiometer";
 
-                if ((_PotentiometerValue_Fine + _Potentiometer__Step) <= _PotentiometerValue_Fine_Minimal_Desired_Limit)
+                if ((_PotentiometerValue_Fine - _Potentiometer__Step) < _PotentiometerValue_Fine_Minimal_Desired_Limit)
                 {
                     // Expected
                     System.Windows.Forms.MessageBox.Show("Settings limit reached.",
