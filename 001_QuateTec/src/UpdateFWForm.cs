@@ -180,6 +180,10 @@ namespace QuateTec
             updateTask.ContinueWith((result) => {
                 stopwatch.Stop();
                 sw.Stop();
+                if (result.IsFaulted)
+                {
+                    System.Windows.Forms.MessageBox.Show("FW updating failed:\n" + result.Exception.GetBaseException().Message, "Update FW");
+                }
                 Invoke((Action)(() => { ControlBox = true; }));
             });
             // Elapsed time is measured by sw; the 200 ms form timer only refreshes the label from
