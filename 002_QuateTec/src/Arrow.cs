@@ -30,8 +30,8 @@ namespace QuateTec
         Graphics PanelGraphics;
         /// <summary>
         /// Despite its name, this holds the dial's diameter in pixels, and half of it is used as
-        /// the radius. With the default width 581: 581 - 66 = 515, so the centre is at 33 + 257.5 =
-        /// 290.5.
+        /// the radius. With the default size 581x448: 448 - 66 = 382, so the centre is at 33 + 191 =
+        /// 224.
         /// </summary>
         double Radius;
         /// <summary>
@@ -49,7 +49,7 @@ namespace QuateTec
         {
             InitializeComponent();
 
-            Radius = Panel.Width - MyMargin;
+            Radius = Math.Min(Panel.Width, Panel.Height) - MyMargin;
 
             PanelGraphics = Panel.CreateGraphics();
 
@@ -97,6 +97,11 @@ namespace QuateTec
             PanelGraphics.DrawString("180°", new Font("Microsoft Sans Serif", 11), new SolidBrush(Color.Black), (float)(Radius + MyMargin) / 2 - LabelWidth.Width / 2, (float)(Radius + MyMargin / 2));
             LabelWidth = PanelGraphics.MeasureString("270°", new Font("Microsoft Sans Serif", 11));
             PanelGraphics.DrawString("270°", new Font("Microsoft Sans Serif", 11), new SolidBrush(Color.Black), (float)MyMargin / 2 - LabelWidth.Width, (float)(Radius + MyMargin) / 2 - LabelWidth.Height / 2);
+
+            if (PrevAngleZero != double.MaxValue)
+                DrawArrow(PrevAngleZero, ArrowLengthZero, Color.Blue);
+            if (PrevAngleOne != double.MaxValue)
+                DrawArrow(PrevAngleOne, ArrowLengthOne, Color.Red);
         }
 
         /// <summary>
@@ -121,6 +126,9 @@ namespace QuateTec
                     y1 = (MyMargin) / 2 + Radius / 2 + Math.Sin((PrevAngleZero + 270.0) * 0.017453292519943295) * ((Radius / 2) * ArrowLengthZero);
 
                     PanelGraphics.DrawLine(new Pen(System.Drawing.Color.FromArgb(212, 244, 227), 3), (float)MyMargin / 2 + (float)Radius / 2, (float)MyMargin / 2 + (float)Radius / 2, (float)x1, (float)y1);
+
+                    if (PrevAngleOne != double.MaxValue)
+                        DrawArrow(PrevAngleOne, ArrowLengthOne, Color.Red);
 
 
 
@@ -186,6 +194,14 @@ namespace QuateTec
             }
         }
 
+        private void DrawArrow(double Angle, double Length, Color ArrowColor)
+        {
+            double x1 = (MyMargin) / 2 + Radius / 2 + Math.Cos((Angle + 270.0) * 0.017453292519943295) * ((Radius / 2) * Length);
+            double y1 = (MyMargin) / 2 + Radius / 2 + Math.Sin((Angle + 270.0) * 0.017453292519943295) * ((Radius / 2) * Length);
+
+            PanelGraphics.DrawLine(new Pen(ArrowColor, 3), (float)MyMargin / 2 + (float)Radius / 2, (float)MyMargin / 2 + (float)Radius / 2, (float)x1, (float)y1);
+        }
+
         public void Clear(double ArrowIndex)
         {
             // old Arrow
@@ -195,6 +211,7 @@ namespace QuateTec
                 temp = ArrowLengthZero;
                 ArrowLengthZero = 0;
                 ArrowLengthZero = temp;
+                PrevAngleZero = double.MaxValue;
             }
             // New arrow
             else
@@ -202,6 +219,7 @@ namespace QuateTec
                 temp = ArrowLengthOne;
                 ArrowLengthOne = 0;
                 ArrowLengthOne = temp;
+                PrevAngleOne = double.MaxValue;
             }
 
 
@@ -212,12 +230,12 @@ namespace QuateTec
 
         private void Arrow_SizeChanged(object sender, EventArgs e)
         {
-            // The panel always fills the control. The diameter follows the width only, and the
-            // height is not considered.
+            // The panel always fills the control. The diameter follows the smaller of the width
+            // and the height.
             Panel.Width = this.Width;
             Panel.Height = this.Height;
 
-            Radius = Panel.Width - MyMargin;
+            Radius = Math.Min(Panel.Width, Panel.Height) - MyMargin;
         }
 
         private void Panel_SizeChanged(object sender, EventArgs e)
@@ -225,7 +243,7 @@ namespace QuateTec
             Panel.Width = this.Width;
             Panel.Height = this.Height;
 
-            Radius = Panel.Width - MyMargin;
+            Radius = Math.Min(Panel.Width, Panel.Height) - MyMargin;
         }
         #region Component Designer generated code
         /// <summary> 
