@@ -459,6 +459,12 @@ namespace NanoMICUpgrader
                 }
             }
 
+            if (!serialPort.IsOpen)
+            {
+                addToLOGBox("Failed to find NanoMIC. Aborted" + Environment.NewLine);
+                return false;
+            }
+
             // Is on boot mode?
             string uploadBootMode = "N#";
             string fullReadDataBootMode = "";
@@ -705,7 +711,10 @@ namespace NanoMICUpgrader
                     }
                     // The buffer is fetched only after the applet has reported the read complete
                     // with status zero.
-                    binaryImageRead = binaryImageRead.Concat(ReadFile(BufferAddress, readBufferInt.ToString("X8"))).ToArray();
+                    byte[] readChunk = ReadFile(BufferAddress, readBufferInt.ToString("X8"));
+                    if (readChunk == null)
+                        return;
+                    binaryImageRead = binaryImageRead.Concat(readChunk).ToArray();
 
                     readBufferIndex += readBufferInt;
 
