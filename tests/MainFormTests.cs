@@ -132,6 +132,27 @@ namespace QuateTec.Tests
             }
         }
 
+        [Fact]
+        public void Setup_mode_connect_reads_the_firmware_version_under_a_decimal_comma()
+        {
+            // The connect runs on a worker thread, which takes the machine's culture, not the program's.
+            var culture = CultureInfo.DefaultThreadCurrentCulture;
+            CultureInfo.DefaultThreadCurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                using (var device = new StandIn(67, "--profile 4.5"))
+                using (var window = new MainWindow())
+                {
+                    Assert.True(window.WaitForSetupMode(device));
+                    Assert.Equal(4.5, window.Get<SSiNCP>("Encoder").FirmwareVersion);
+                }
+            }
+            finally
+            {
+                CultureInfo.DefaultThreadCurrentCulture = culture;
+            }
+        }
+
         [Theory]
         [InlineData(61, "--profile 7.0", "NanoMIC", "QC-70-17-CRC-SF", "700001234", "131072 CPR (17 bits)", "7.0.1", null)]
         [InlineData(62, "--profile 4.2 --box bluebox", "BlueBox M9", "QR-58-17-MT-SF", "420001234", "131072 CPR (17 bits)", "4.2.2", "4096 rev. (12 bits)")]
@@ -252,6 +273,24 @@ namespace QuateTec.Tests
                 Assert.True(window.WaitFor(() => window.Text("AbsPosCountsLabel") != ""));
                 Assert.Equal(("787888", "Green"), (window.Text("AbsPosCountsLabel"), window.Get<PictureBox>("pictureBox_BISS_CRC").Tag));
                 Assert.Empty(window.User.Boxes);
+            }
+        }
+
+        [Fact]
+        public void Operational_mode_refuses_SSi_CRC_below_FW_7_and_stays_ready_to_connect()
+        {
+            using (var device = new StandIn(68, "--profile 4.5"))
+            using (var window = new MainWindow())
+            {
+                Assert.True(window.WaitForSetupMode(device));
+                window.Get<SSiNCP>("Encoder").QR__Burn_Parameter(64, (uint)Constants.PROTOCOLS.SSi_CRC, true);
+                window.Click("ReconnectButton");
+                Assert.True(window.WaitFor(() => window.Get<GroupBox>("Encoder_Mode__groupBox").Enabled));
+
+                window.Click("Operational_Mode__Start__button");
+                Assert.Equal(new[] { ": NOTE:\n\nAt this time, SSi_CRC protocol must be used only with FW 7" }, window.User.Boxes);
+                Assert.Equal(("Connect \nOperational Mode", true, true), (window.Text("Operational_Mode__Start__button"), window.Get<MenuStrip>("menuStrip").Enabled, window.Get<GroupBox>("SetupMode_GroupBox").Enabled));
+                Assert.False(window.Get<Timer>("Operational_Mode__timer").Enabled);
             }
         }
     }

@@ -170,14 +170,28 @@ namespace QuateTec.Tests
                 window.Use<FormCustomConfig>(item.PerformClick, options =>
                 {
                     var status = Field<Label>(options, "labelStatusIndicator");
+                    var encoder = window.Get<SSiNCP>("Encoder");
+                    // Shaft-turn on with 2 bits; another change that keeps it; then off, its count left at 2.
+                    Func<(string, bool?, byte)> apply = () =>
+                    {
+                        Field<Button>(options, "Apply__button").PerformClick();
+                        var turns = new MultiTurn_Cfg(encoder.QR__Get_Parameter__UINT("Multiturn_Flags").Value);
+                        return (status.Text, turns.bit_07__SW_MultiTurn, turns.MT_Resolution_bits);
+                    };
+                    Field<CheckBox>(options, "SW_Multi_turn_Enabled___checkBox").Checked = true;
+                    Field<NumericUpDown>(options, "MT_Resolution_Bit__numericUpDown").Value = 2;
+                    Assert.Equal(("Succeeded", true, (byte)2), apply());
                     Field<ComboBox>(options, "Resolution_Bit__comboBox").SelectedItem = 18;
+                    Assert.Equal(("Succeeded", true, (byte)2), apply());
+                    Field<CheckBox>(options, "SW_Multi_turn_Enabled___checkBox").Checked = false;
+                    Assert.Equal(("Succeeded", false, (byte)0), apply());
+
                     Field<RadioButton>(options, "BiSS__radioButton").Checked = true;
                     Field<ComboBox>(options, "WorkingFrequency__comboBox").SelectedItem = "30";
                     // The 30 kHz filter: the encoder's one (the 35 kHz default) is not on the list at 30 kHz.
                     Field<Syncfusion.Windows.Forms.Tools.MultiColumnComboBox>(options, "Filter__multiColumnComboBox").SelectedIndex = 0;
                     Field<Button>(options, "Apply__button").PerformClick();
                     applied = status.Text;
-                    var encoder = window.Get<SSiNCP>("Encoder");
                     // Read again after the encoder's reset.
                     Assert.Equal((1, 18, 1U), ((int)encoder.Protocol, (int)encoder.ResolutionInBits, encoder.QR__Get_Parameter__UINT("EXCITATION_FREQ").Value));
 
