@@ -20,7 +20,7 @@ namespace NanoMICStandIn
 		public byte PotMax = 64, PotStep = 1;
 		public uint[] Registers = new uint[256];
 
-		// K of the program's calibration profile for QuadRaw encoders (MainForm.3.cs), and its default for others.
+		// K of the program's calibration profile for QuadRaw encoders (MainForm.ToolsAndIdentifiers.cs), and its default for others.
 		const double QR_K = 7.180606618e-05, Old_K = 0.000287294417;
 
 		public static readonly string[] Names = { "3.x", "4.2", "4.5", "7.0" };
