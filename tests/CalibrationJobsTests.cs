@@ -9,7 +9,7 @@ using Xunit;
 namespace QuateTec.Tests
 {
     /// <summary>
-    /// Jobs 7 to 16: the calibrations, the parameters and the File and Calibration menus of the main window, each with
+    /// The calibrations, the parameters and the File and Calibration menus of the main window, each with
     /// its devices on ports 90 to 99 and once with a harmless mistake that the program checks for.
     /// </summary>
     public class CalibrationJobsTests

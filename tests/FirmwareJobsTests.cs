@@ -8,7 +8,7 @@ using Xunit;
 
 namespace QuateTec.Tests
 {
-    /// <summary>Jobs 28 and 29: the encoder's firmware update (Ctrl+Alt+F) and the NanoMIC's (Ctrl+Alt+N) from the main
+    /// <summary>The encoder's firmware update (Ctrl+Alt+F) and the NanoMIC's (Ctrl+Alt+N) from the main
     /// window, each checked in the log and in the stand-in's flash. Each device is on a port of its own (80-89).</summary>
     public class FirmwareJobsTests
     {

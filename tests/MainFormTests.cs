@@ -10,7 +10,7 @@ using Xunit;
 
 namespace QuateTec.Tests
 {
-    /// <summary>Jobs 1 to 6: the program's start, the device list and the Setup and Operational modes of the main window.
+    /// <summary>The program's start, the device list and the Setup and Operational modes of the main window.
     /// Each device is on a port of its own: a box plugged in where another was a moment ago would be taken for it.</summary>
     public class MainFormTests
     {

@@ -7,7 +7,7 @@ using Xunit;
 
 namespace QuateTec.Tests
 {
-    /// <summary>Jobs 17 to 27, 30 and 31: the Tools, Calculators and Help menus and the hidden shortcuts of the main
+    /// <summary>The Tools, Calculators and Help menus and the hidden shortcuts of the main
     /// window. Each device is on a port of its own (70-79).</summary>
     public class ToolsJobsTests
     {

@@ -1,5 +1,5 @@
-// Stand-in for the encoder's auto-calibration, the fixture command B0 15 01 02 03 04 <sub> (reading/device-protocol.md
-// §2.6; QR__AutoCalibrator.cs, SSiNCP.QuadRawParameters.cs and AutoCalibration_Form.cs are what it must satisfy). Sub-command 01 walks
+// Stand-in for the encoder's auto-calibration, the fixture command B0 15 01 02 03 04 <sub> (QR__AutoCalibrator.cs,
+// SSiNCP.QuadRawParameters.cs and AutoCalibration_Form.cs are what it must satisfy). Sub-command 01 walks
 // the steps that the flags of the 64-byte block enable and measures each from the channels: the jitter of the
 // electrical angle while the shaft stands, the amplitude over the potentiometer's range, the offsets and radii over
 // an electrical period while the shaft turns, and the channels' agreement over a coarse period. 02 reads the data of

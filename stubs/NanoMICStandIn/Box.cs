@@ -42,7 +42,7 @@ namespace NanoMICStandIn
 
 		public string Name => BlueBox ? "BlueBox M9" : "NanoMIC";
 
-		/// <summary>The host opened the port: the NanoMIC powers its encoder (device-protocol.md §1.7).</summary>
+		/// <summary>The host opened the port: the NanoMIC powers its encoder.</summary>
 		public void Opened() => SetPower(true);
 
 		/// <summary>The host closed the port: as after unplugging, half-read frames are dropped and a box in boot mode starts normally.</summary>

@@ -1,5 +1,5 @@
 // Stand-in for the encoder on the box's encoder port: it answers the NCP commands that SSiNCP*.cs sends
-// (reading/device-protocol.md §2) from its own state: a register file with RAM, flash and backup copies, a shaft
+// from its own state: a register file with RAM, flash and backup copies, a shaft
 // that turns, the signals of its channels, potentiometers, error flags and a multi-turn counter.
 using System;
 using System.Collections.Generic;
@@ -132,7 +132,7 @@ namespace NanoMICStandIn
 
 		uint Flags { get { latched |= condition; return latched; } }
 
-		// ---- NCP (device-protocol.md §2.1 to §2.4) ----
+		// ---- NCP ----
 
 		static byte Xor(byte[] b, int count)
 		{

@@ -1,5 +1,5 @@
 // Stand-in for what the encoder speaks after 0x1C "enter burning mode" until its power is cycled
-// (reading/device-protocol.md §4.1, §4.2; UpdateFWForm.cs and QuadRawFWUpdater.cs are what it must satisfy): below
+// (UpdateFWForm.cs and QuadRawFWUpdater.cs are what it must satisfy): below
 // FW 4 the S-record bootstrapper, which echoes every byte, stores the 16-bit words of S1/S2/S3 records and answers
 // the verify and erase records; from FW 4 the SAM-BA style monitor with XMODEM-CRC transfers and a flash applet.
 using System;

@@ -1,5 +1,5 @@
 // Stand-in for what the encoder puts out in operational mode and the box reads into its position buffer
-// (reading/device-protocol.md §3; MainForm.OperationalMode.cs, SSI_CRC.cs and BiSS.cs are what it must satisfy): the frame of the
+// (MainForm.OperationalMode.cs, SSI_CRC.cs and BiSS.cs are what it must satisfy): the frame of the
 // protocol in the encoder's register 64, laid out from its own registers, clocked in as many bits as the box is set to.
 using System;
 using QuateTec;

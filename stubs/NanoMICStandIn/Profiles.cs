@@ -1,5 +1,5 @@
-// Stand-in data for the encoders the program tells apart by firmware version (DESIGN.md, "Profiles";
-// reading/device-protocol.md §2.5 and §2.8): what each family answers and its factory register values.
+// Stand-in data for the encoders the program tells apart by firmware version: what each family answers and its
+// factory register values.
 using System;
 
 namespace NanoMICStandIn

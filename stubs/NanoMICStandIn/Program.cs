@@ -1,4 +1,4 @@
-// Stand-in device (DESIGN.md, "stubs/NanoMICStandIn"): an interface box with an encoder on it, for a machine without
+// Stand-in device: an interface box with an encoder on it, for a machine without
 // either. It opens a pseudo-terminal, links it as /dev/ttyUSB<N> so that SerialPort.GetPortNames() lists it, and
 // answers the host there as the box would. Lines typed on its console do what the user's hardware does on its own
 // (the shaft turns, an error is raised). Ctrl+C, the end of its input or "quit" remove the link, as unplugging would.
