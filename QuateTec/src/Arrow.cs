@@ -205,20 +205,13 @@ namespace QuateTec
         public void Clear(double ArrowIndex)
         {
             // old Arrow
-            double temp = 0;
             if (ArrowIndex == 0)
             {
-                temp = ArrowLengthZero;
-                ArrowLengthZero = 0;
-                ArrowLengthZero = temp;
                 PrevAngleZero = double.MaxValue;
             }
             // New arrow
             else
             {
-                temp = ArrowLengthOne;
-                ArrowLengthOne = 0;
-                ArrowLengthOne = temp;
                 PrevAngleOne = double.MaxValue;
             }
 

@@ -110,7 +110,7 @@ namespace QuateTec
                 {
                     ct.ThrowIfCancellationRequested();
                     this.UpdateStatusLabelText("Start rotating the shaft");
-                    bool FLOPrefParam__G2_Read_Flag = true;
+                    bool Read_Succeeded = true;
 
                     if (encoder == null || !encoder.IsEncoderAlive)
                     {
@@ -172,12 +172,12 @@ namespace QuateTec
                         {
                             ct.ThrowIfCancellationRequested();
                             /// Read MT position
-                            FLOPrefParam__G2_Read_Flag = encoder.ReadAbsolutePosition(out APPosition);
+                            Read_Succeeded = encoder.ReadAbsolutePosition(out APPosition);
                             int mtPosition;
                             // This overwrites the flag set by ReadAbsolutePosition in the same
                             // sample, so the check after the try block sees only the last
                             // MtGetCounter result.
-                            FLOPrefParam__G2_Read_Flag = encoder.MtGetCounter(out mtPosition);
+                            Read_Succeeded = encoder.MtGetCounter(out mtPosition);
                             System.Threading.Thread.Sleep(1);
                             // Only the remainder of the turn counter modulo 3 is used. A crossing
                             // is the sample where it becomes 0 after being non-zero. In C# a
@@ -306,7 +306,7 @@ namespace QuateTec
                         return;
                     }
 
-                    if (!FLOPrefParam__G2_Read_Flag)
+                    if (!Read_Succeeded)
                     {
                         cToken.Cancel();
                         cToken.Dispose();
