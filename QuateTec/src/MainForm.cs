@@ -293,7 +293,6 @@ namespace QuateTec
                         Encoder = null;
                         _NanoMIC = null;
                         parentConnection = null;
-                        SetEncoderConnected(false);
                         ChangeGUIToNoEncoderConnected();
                         this.comboBox_Connections.Text = "";
                         #endregion

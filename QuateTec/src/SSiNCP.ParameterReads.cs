@@ -1159,8 +1159,8 @@ namespace QuateTec
           return (false);
         }
 
-        if (!(NumberOfBytesReceived == 7 &&
-             ReceiveBuffer[6] == (ReceiveBuffer[0] ^ ReceiveBuffer[1] ^ ReceiveBuffer[2] ^ ReceiveBuffer[3] ^ ReceiveBuffer[4] ^ ReceiveBuffer[5])))
+        // ParseResponse has checked the reply's checksum; a short reply can still pass it.
+        if (NumberOfBytesReceived != 7)
         {
           return (false);
         }

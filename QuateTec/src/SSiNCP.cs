@@ -330,7 +330,7 @@ namespace QuateTec
 				{
 					if (FirmwareRevisionVersionNumber.HasValue)
 					{
-						firmwareVersion = Convert.ToDouble(string.Format(CultureInfo.InvariantCulture, "{0}.{1}", FirmwareMajorVersionNumber, FirmwareMinorVersionNumber), CultureInfo.InvariantCulture);
+						firmwareVersion = Convert.ToDouble(string.Format("{0}.{1}", FirmwareMajorVersionNumber, FirmwareMinorVersionNumber), CultureInfo.InvariantCulture);
 						firmwareRevision = FirmwareRevisionVersionNumber.Value;
 					}
 				}
