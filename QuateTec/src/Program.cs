@@ -18,7 +18,9 @@ namespace QuateTec
 
         /// <summary>
         /// A USB disconnect that escapes to this handler switches the form to its disconnected
-        /// state instead of reporting an error.
+        /// state instead of reporting an error. The handler runs on the thread that threw, so the
+        /// form is switched on its own thread; legacyUnhandledExceptionPolicy in App.config keeps
+        /// the runtime from ending the process after a worker thread's exception.
         /// </summary>
         static void UnhandledException_Handler(object sender, UnhandledExceptionEventArgs args)
         {
@@ -26,12 +28,14 @@ namespace QuateTec
             // fall through to the generic message.
             if (args.ExceptionObject.GetType() == typeof(USBDisconnectedException) && mForm != null) 
             {
-                mForm.setUSBDisconnectedGUI();
-                mForm.Show();
+                mForm.BeginInvoke((MethodInvoker)delegate { mForm.setUSBDisconnectedGUI(); mForm.Show(); });
                 return;
             }
             Exception e = (Exception)args.ExceptionObject;
             MessageBox.Show("Unhandled Exception:\n" + e.Message + "\n\n" + e.ToString(), "Electric Encoder Explorer");
+            // Any other exception still ends the program, as it would without that policy.
+            if (!args.IsTerminating)
+                Environment.Exit(1);
         }
 
         /// <summary>
